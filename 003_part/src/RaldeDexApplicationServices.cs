@@ -1,0 +1,21 @@
+using CyroVia;
+
+/// <summary>
+/// Holds a raw pointer to native host services; this object never allocates or frees what it points
+/// to.
+/// </summary>
+class RaldeDexApplicationServices : IHostApplicationServices
+{
+    unsafe private CHostApplicationServices* mpHostApplicationServices;
+
+    unsafe public CHostApplicationServices* GetHostApplicationServices()
+    {
+        CHostApplicationServices* h = mpHostApplicationServices;
+        return h;
+    }
+
+    unsafe public void SetHostApplicationServices(CHostApplicationServices* value)
+    {
+        mpHostApplicationServices = value;
+    }
+}
