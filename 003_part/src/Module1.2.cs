@@ -8,7 +8,7 @@ internal partial class Module1
 {
 #pragma warning disable CS0626
 
-    [DllImport("", EntryPoint = @"", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [DllImport("JanusHost.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     public static extern unsafe int CreateDialog(CDialog* p0, char* p1, CWnd* p2);
