@@ -39,8 +39,10 @@ internal struct DisableSampleButtonHandleSlot
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct DocumentStatusBarImpHandle
+internal unsafe struct DocumentStatusBarImpHandle
 {
+    /// <summary>The GCHandle, as its IntPtr value.</summary>
+    public void* Handle;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
@@ -84,13 +86,17 @@ internal struct InteropHandle
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct LabelSlot
+internal unsafe struct LabelSlot
 {
+    /// <summary>The GCHandle, as its IntPtr value.</summary>
+    public void* Handle;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct ObjectHandle
+internal unsafe struct ObjectHandle
 {
+    /// <summary>The GCHandle, as its IntPtr value.</summary>
+    public void* Handle;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
@@ -104,8 +110,10 @@ internal struct PlainButtonSlot
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct ProgressBarHandle
+internal unsafe struct ProgressBarHandle
 {
+    /// <summary>The GCHandle, as its IntPtr value.</summary>
+    public void* Handle;
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
@@ -144,6 +152,8 @@ internal struct StatusBarSourceHandle
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct StatusBarTrayHandle
+internal unsafe struct StatusBarTrayHandle
 {
+    /// <summary>The GCHandle, as its IntPtr value.</summary>
+    public void* Handle;
 }

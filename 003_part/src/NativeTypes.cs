@@ -44,6 +44,39 @@ internal struct CApplicationStatusBar
 [StructLayout(LayoutKind.Sequential, Size = 116)]
 internal struct CApplicationStatusBarImp
 {
+    /// <summary>
+    /// The implementation's named slots, at the offsets that the offset readers use: the object
+    /// handle at 4, the progress tray at 8 and its progress bar at 12, the command tray at 16 and
+    /// its label at 20, the main tray at 24 and its left, middle and right sources at 28, 32 and 36;
+    /// then, left, middle and right each, the buttons, toggles, command items (split buttons),
+    /// menu items (checklist buttons) and gallery items (menu buttons). The mode is at 104 and the
+    /// cached size at 108.
+    /// </summary>
+    public ImpFields Fields;
+
+    [StructLayout(LayoutKind.Explicit, Size = 116)]
+    internal struct ImpFields
+    {
+        [FieldOffset(12)] public ProgressBarHandle ProgressBar;
+        [FieldOffset(28)] public StatusBarSourceHandle LeftStatusBarSource;
+        [FieldOffset(32)] public StatusBarSourceHandle MiddleStatusBarSource;
+        [FieldOffset(36)] public StatusBarSourceHandle RightStatusBarSource;
+        [FieldOffset(40)] public PlainButtonSlot LeftButton;
+        [FieldOffset(44)] public PlainButtonSlot MiddleButton;
+        [FieldOffset(48)] public PlainButtonSlot RightButton;
+        [FieldOffset(52)] public RibbonToggleButtonHandle LeftToggleButton;
+        [FieldOffset(56)] public RibbonToggleButtonHandle MiddleToggleButton;
+        [FieldOffset(60)] public RibbonToggleButtonHandle RightToggleButton;
+        [FieldOffset(64)] public CommandItemSlot LeftCommandItem;
+        [FieldOffset(68)] public CommandItemSlot MiddleCommandItem;
+        [FieldOffset(72)] public CommandItemSlot RightCommandItem;
+        [FieldOffset(76)] public ElementRangeCopier LeftMenuItem;
+        [FieldOffset(80)] public ElementRangeCopier MiddleMenuItem;
+        [FieldOffset(84)] public ElementRangeCopier RightMenuItem;
+        [FieldOffset(88)] public ElementRangeMover LeftGalleryItem;
+        [FieldOffset(92)] public ElementRangeMover MiddleGalleryItem;
+        [FieldOffset(96)] public ElementRangeMover RightGalleryItem;
+    }
 }
 
 /// <summary>

@@ -4,7 +4,7 @@ using CyroVia;
 /// Holds a raw pointer to native host services; this object never allocates or frees what it points
 /// to.
 /// </summary>
-class RaldeDexApplicationServices : IHostApplicationServices
+partial class RaldeDexApplicationServices : IHostApplicationServices
 {
     unsafe private CHostApplicationServices* mpHostApplicationServices;
 

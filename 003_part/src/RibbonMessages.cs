@@ -5,7 +5,7 @@ using CyroVia;
 /// <summary>
 /// Wraps a native message interface pointer, which may be null when built with no arguments.
 /// </summary>
-class RibbonMessages : IRibbonMessages
+partial class RibbonMessages : IRibbonMessages
 {
     unsafe private ARibbonMessagesInterface* m_message;
     unsafe public RibbonMessages(ARibbonMessagesInterface* messages)
