@@ -24,6 +24,10 @@ namespace Autodesk.Windows
     public class ToolTipSettings
     {
         public Collection<Uri> ContentSources { get; } = new Collection<Uri>();
+        public bool IsEnabled { get; set; } = true;
+        public bool IsProgressiveDisplayEnabled { get; set; } = true;
+        public bool ShowOnDisabled { get; set; }
+        public bool ShowShortcut { get; set; } = true;
     }
 
     public static class ComponentManager
@@ -41,6 +45,36 @@ namespace Autodesk.Windows
         public static IntPtr ApplicationWindow { get; set; }
         public static RibbonMenuButton HelpButton { get; } = new RibbonMenuButton { Id = "ID_Help" };
         public static QuickAccessToolBarSource QuickAccessToolBar { get; } = new QuickAccessToolBarSource();
+        public static Autodesk.Internal.Windows.Theme CurrentTheme { get; set; } = Autodesk.Internal.Windows.Themes.Light;
+        public static Autodesk.Internal.InfoCenter.PaletteMgr InfoCenterPaletteManager { get; } = new Autodesk.Internal.InfoCenter.PaletteMgr();
+        /// <summary>The window that holds the info center's toolbar, once the host has created it.</summary>
+        public static System.Windows.Interop.HwndSource InfoCenterToolBarHost { get; set; }
+        /// <summary>Whether the customer involvement program collects usage.</summary>
+        public static bool IsCIPEnabled { get; set; }
+        /// <summary>True while the Alt key tips are shown on the ribbon.</summary>
+        public static bool AreKeyTipsVisible { get; private set; }
+
+        const uint WM_KEYDOWN = 0x100, WM_SYSKEYDOWN = 0x104, WM_SYSKEYUP = 0x105, VK_MENU = 0x12, VK_ESCAPE = 0x1B;
+
+        /// <summary>
+        /// Lets the ribbon see a key message before the host: Alt shows and hides the key tips, Escape
+        /// hides them. True when the ribbon used the message.
+        /// </summary>
+        public static bool ProcessKey(uint msg, IntPtr wParam, IntPtr lParam, IntPtr hwnd)
+        {
+            uint key = (uint)wParam.ToInt64();
+            if (msg == WM_SYSKEYUP && key == VK_MENU)
+            {
+                AreKeyTipsVisible = !AreKeyTipsVisible;
+                return true;
+            }
+            if (AreKeyTipsVisible && (msg == WM_KEYDOWN || msg == WM_SYSKEYDOWN) && key == VK_ESCAPE)
+            {
+                AreKeyTipsVisible = false;
+                return true;
+            }
+            return false;
+        }
 
         public static event EventHandler ToolTipOpened;
         public static event EventHandler ToolTipClosed;
@@ -106,7 +140,13 @@ namespace Autodesk.Windows
 
 namespace Autodesk.Windows.ToolBars
 {
-    public enum QuickAccessStandardCommands { None, New, Open, Save, Undo, Redo, Print }
+    /// <summary>The standard commands; as flags they say which the toolbar shows by default.</summary>
+    [Flags]
+    public enum QuickAccessStandardCommands
+    {
+        None = 0, New = 1, Open = 2, Save = 4, Undo = 8, Redo = 16, Print = 32,
+        NewDrawing = 64, OpenDrawing = 128, SaveAs = 256
+    }
 
     /// <summary>A button with a drop-down of its history (the undo and redo stacks).</summary>
     public class ToolBarHistoryButton : RibbonButton
@@ -155,6 +195,24 @@ namespace Autodesk.Windows.ToolBars
         }
 
         public RibbonItemCollection Items { get; } = new RibbonItemCollection();
+        public QuickAccessStandardCommands DefaultCommands { get; set; } =
+            QuickAccessStandardCommands.New | QuickAccessStandardCommands.Open | QuickAccessStandardCommands.Save
+            | QuickAccessStandardCommands.Undo | QuickAccessStandardCommands.Redo;
+        public bool MultipleUndo { get; set; } = true;
+        public bool MultipleRedo { get; set; } = true;
+        public bool AreCustomizeVisibilityItemPositionsFixed { get; set; }
+        /// <summary>The command the toolbar's customize menu offers, shown when HasCustomizeCommand.</summary>
+        public RibbonCommandItem CustomizeCommand { get; set; }
+        public bool HasCustomizeCommand { get; set; }
+
+        /// <summary>Gives a standard command its handler, making the command when it is not there yet.</summary>
+        public void SetStandardCommand(QuickAccessStandardCommands cmd, ICommand handler)
+        {
+            var item = FindStandardCommand(cmd) as RibbonCommandItem;
+            if (item == null)
+                InsertStandardItem(cmd, item = new RibbonButton { Id = StandardCommandId(cmd), Text = cmd.ToString() });
+            item.CommandHandler = handler;
+        }
 
         public static string StandardCommandId(QuickAccessStandardCommands cmd)
         {

@@ -11,6 +11,25 @@ namespace Autodesk.Internal.Windows
 {
     public enum RibbonDock { Top, Left, Right, Bottom, Floating }
 
+    [Flags]
+    public enum RibbonLockModes { None = 0, DockedPanels = 1, FloatingPanels = 2, Tabs = 4 }
+
+    public class Theme
+    {
+        public Theme(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+    }
+
+    public static class Themes
+    {
+        public static Theme Dark { get; } = new Theme("Dark");
+        public static Theme Light { get; } = new Theme("Light");
+    }
+
     public enum RibbonContextMenuTarget { RibbonTabHeader, Panel, PanelCollapsed, PanelExtension, Item }
 
     public class RibbonContextMenuEventArgs : EventArgs
@@ -44,10 +63,37 @@ namespace Autodesk.Internal.Windows
         event EventHandler Moved;
     }
 
+    /// <summary>A tooltip whose content may be a UriKey into a XAML file of tooltips.</summary>
     public class ToolTip : System.Windows.Controls.ToolTip
     {
         public Uri HelpSource { get; set; }
         public string HelpTopic { get; set; }
+        public bool IsHelpEnabled { get; set; }
+
+        public object ContentSource
+        {
+            get { return Content; }
+            set
+            {
+                var key = value as UriKey;
+                Content = key == null ? value : ((ResourceDictionary)System.Windows.Markup.XamlReader.Load(
+                    System.Xml.XmlReader.Create(key.Uri.LocalPath)))[key.Key];
+            }
+        }
+
+        public void Show()
+        {
+            IsOpen = true;
+        }
+
+        /// <summary>Closes the tooltip; at once, or when its close delay has passed.</summary>
+        public void Close(bool bImmediately)
+        {
+            if (bImmediately)
+                IsOpen = false;
+            else
+                Dispatcher.BeginInvoke(new Action(() => IsOpen = false), System.Windows.Threading.DispatcherPriority.Background);
+        }
     }
 
     public class RibbonItemSelectionChangedEventArgs : EventArgs

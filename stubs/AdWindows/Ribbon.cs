@@ -23,6 +23,7 @@ namespace Autodesk.Windows
         public bool IsContextualTab { get; set; }
         public bool IsVisible { get; set; } = true;
         public bool IsActive { get; set; }
+        public bool IsPanelEnabled { get; set; } = true;
         public RibbonPanelCollection Panels { get; } = new RibbonPanelCollection();
     }
 
@@ -50,6 +51,18 @@ namespace Autodesk.Windows
     {
         public IRibbonControlHostWindow HostWindow { get; set; }
         public RibbonTabCollection Tabs { get; } = new RibbonTabCollection();
+        public RibbonDock Dock { get; set; }
+        public RibbonLockModes LockMode { get; set; }
+        public bool IsPanelEnabled { get; set; } = true;
+        public bool IsTabSwitchingEnabled { get; set; } = true;
+        /// <summary>True while the ribbon is too narrow to show its panels whole.</summary>
+        public bool IsTruncated { get; set; }
+
+        /// <summary>The active tab: the one marked active among the visible tabs.</summary>
+        public RibbonTab ActiveTab
+        {
+            get { return Tabs.FirstOrDefault(t => t.IsActive && t.IsVisible); }
+        }
 
         public event EventHandler<RibbonContextMenuEventArgs> ContextMenuOpened;
 

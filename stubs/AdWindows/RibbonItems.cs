@@ -34,6 +34,12 @@ namespace Autodesk.Windows
         public object Image { get; set; }
         public object LargeImage { get; set; }
         public bool IsInitialized { get; private set; }
+        public bool ShowText { get; set; } = true;
+        public bool ShowImage { get; set; } = true;
+        public double Width { get; set; } = double.NaN;
+        public double MinWidth { get; set; }
+        public RibbonItemSize Size { get; set; }
+        public RibbonItemResizeStyles ResizeStyle { get; set; }
 
         /// <summary>Names the item in saved states; the Id unless set.</summary>
         public string Cookie
@@ -125,7 +131,21 @@ namespace Autodesk.Windows
 
     public class RibbonButton : RibbonCommandItem { }
     public class RibbonToggleButton : RibbonButton { }
-    public class RibbonSeparator : RibbonItem { }
+    public enum RibbonItemSize { Standard, Large }
+
+    [Flags]
+    public enum RibbonItemResizeStyles { None = 0, HideText = 1, ResizeWidth = 2, Collapse = 4 }
+
+    public enum RibbonSeparatorStyle { Line, Spacer, Invisible }
+
+    public enum RibbonSplitButtonListStyle { List, Icon, IconText, Descriptive }
+
+    public enum RibbonImageSize { Standard, Large }
+
+    public class RibbonSeparator : RibbonItem
+    {
+        public RibbonSeparatorStyle SeparatorStyle { get; set; }
+    }
     public class RibbonRowBreak : RibbonItem { }
     public class RibbonPanelBreak : RibbonItem { }
     public class RibbonLabel : RibbonItem { }
@@ -136,14 +156,23 @@ namespace Autodesk.Windows
         public RibbonItemCollection Items { get; } = new RibbonItemCollection();
     }
 
+    /// <summary>A button with a drop-down list; when synchronized it shows the current item.</summary>
     [ContentProperty("Items")]
     public class RibbonListButton : RibbonButton
     {
         public RibbonItemCollection Items { get; } = new RibbonItemCollection();
+        public bool IsSplit { get; set; }
+        public bool IsSynchronizedWithCurrentItem { get; set; }
+        public RibbonItem Current { get; set; }
     }
 
     public class RibbonMenuButton : RibbonListButton { }
-    public class RibbonSplitButton : RibbonListButton { }
+
+    public class RibbonSplitButton : RibbonListButton
+    {
+        public RibbonSplitButtonListStyle ListStyle { get; set; }
+        public RibbonImageSize ListImageSize { get; set; }
+    }
     public class RibbonChecklistButton : RibbonListButton { }
 
     public class RibbonPropertyChangingEventArgs : EventArgs
@@ -171,8 +200,9 @@ namespace Autodesk.Windows
     }
 
     /// <summary>A combo box: its current item and, when editable, its text pass through the hooks.</summary>
-    public class RibbonCombo : RibbonListButton
+    public class RibbonCombo : RibbonCommandItem
     {
+        public ObservableCollection<object> Items { get; } = new ObservableCollection<object>();
         object mCurrent;
         string msEditableText;
 

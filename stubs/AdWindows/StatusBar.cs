@@ -1,21 +1,123 @@
-// Stand-in for the ribbon framework (AdWindows): the status bar and info center types that the
-// bridge (Janusribbon) names. Their members are added as the bridge's functions are filled in.
+// Stand-in for the ribbon framework (AdWindows): the toolbar trays and sources that make up the
+// status bars, the progress bar, and the info center's palette manager and event arguments.
 using System;
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Interop;
+using Autodesk.Internal.Windows.ToolBars;
+
+namespace Autodesk.Internal.Windows.ToolBars
+{
+    public enum ToolBarThemes { PrimaryStatusBar, SecondaryStatusBar }
+}
 
 namespace Autodesk.Windows.ToolBars
 {
-    public class ToolBarSource { }
-    public class ToolBarTraySource { }
-    public class StatusBarTraySource : ToolBarTraySource { }
-    public class StatusBarSource : ToolBarSource { }
-    public class ProgressBarSource : ToolBarSource { }
+    /// <summary>How a tray shares its width: equally, or by its sources' priorities.</summary>
+    public enum ResizeStyle { ResizeEqually, ResizeByPriority }
+
+    /// <summary>One section of a tray: its items, alignment and the priority it keeps its width with.</summary>
+    public class ToolBarSource
+    {
+        public string Id { get; set; }
+        public RibbonItemCollection Items { get; } = new RibbonItemCollection();
+        public HorizontalAlignment HorizontalAlignment { get; set; }
+        public int ResizePriority { get; set; }
+        public ToolBarThemes Theme { get; set; }
+    }
+
+    public class StatusBarSource : ToolBarSource
+    {
+        public bool CanUserControlContent { get; set; } = true;
+    }
+
+    public class ToolBarTraySource
+    {
+        public ObservableCollection<ToolBarSource> Items { get; } = new ObservableCollection<ToolBarSource>();
+        public ToolBarThemes Theme { get; set; }
+        public ResizeStyle ResizeStyle { get; set; }
+    }
+
+    /// <summary>A status bar's tray; the host window shows one tray at a time.</summary>
+    public class StatusBarTraySource : ToolBarTraySource
+    {
+
+        /// <summary>Makes target show tray in place of what it showed.</summary>
+        public static void ApplySource(object target, StatusBarTraySource tray)
+        {
+            var control = target as System.Windows.Controls.ContentControl;
+            if (control != null)
+                control.Content = tray;
+        }
+
+        /// <summary>Puts target at the root of the host window, so the window shows the status bar.</summary>
+        public static void ApplyRootVisual(HwndSource source, object target)
+        {
+            source.RootVisual = target as System.Windows.Media.Visual;
+        }
+    }
+
+    /// <summary>A progress bar item: its value runs from MinimumValue to MaximumValue.</summary>
+    public class ProgressBarSource : RibbonItem
+    {
+        public string CurrentOperation { get; set; }
+        public double MinimumValue { get; set; }
+        public double MaximumValue { get; set; } = 100;
+        public double CurrentValue { get; set; }
+        public bool HasCancelButton { get; set; }
+
+        public event EventHandler<EventArgs> CancelButtonPressed;
+
+        /// <summary>What the cancel button's click does.</summary>
+        public void PressCancelButton()
+        {
+            if (HasCancelButton && CancelButtonPressed != null)
+                CancelButtonPressed(this, EventArgs.Empty);
+        }
+    }
 }
 
 namespace Autodesk.Internal.InfoCenter
 {
     public class InfoToolbar { }
-    public class PaletteMgr { }
-    public class InfoToolbarItemClickedEventArgs : EventArgs { }
-    public class IcLaunchEventArgs : EventArgs { }
-    public class SearchLocationClickedEventArgs : EventArgs { }
+
+    public class PaletteMgrConfiguration
+    {
+        public bool IsEnabledDidYouKnowBalloons { get; set; } = true;
+    }
+
+    /// <summary>Shows the info center's balloons; a balloon's content is XAML text.</summary>
+    public class PaletteMgr
+    {
+        public PaletteMgrConfiguration Configuration { get; } = new PaletteMgrConfiguration();
+
+        /// <summary>The last balloon shown: its id, category, title and parsed content.</summary>
+        public Tuple<string, string, string, object> LastBalloon { get; private set; }
+
+        public void ShowBalloon(string id, string category, string title, string content)
+        {
+            if (!Configuration.IsEnabledDidYouKnowBalloons)
+                return;
+            LastBalloon = Tuple.Create(id, category, title, System.Windows.Markup.XamlReader.Parse(content));
+        }
+    }
+
+    public class InfoToolbarItemClickedEventArgs : EventArgs
+    {
+        public int PaletteIndex { get; set; }
+        public string QueryText { get; set; }
+    }
+
+    public class IcLaunchEventArgs : EventArgs
+    {
+        public string mIcType, mCategory, mGroup, mTitle, mUrl;
+    }
+
+    public class SearchLocationClickedEventArgs : EventArgs
+    {
+        public string QueryText { get; set; }
+        public bool SearchAll { get; set; }
+        public string SearchGroup { get; set; }
+        public string SearchCategory { get; set; }
+    }
 }
