@@ -22,7 +22,7 @@ internal partial class Module1
 
     internal static unsafe void* AllocateToolTipService(uint nSize)
     {
-        void* memory = @new(nSize);
+        void* memory = AllocateMemory(nSize);
         return (memory);
     }
 
@@ -30,7 +30,7 @@ internal partial class Module1
     {
         // The content path is resolved against the support directory before the Uri is built. A
         // missing key or file surfaces only when the tooltip loads its content.
-        GetToolTip((NativeBlock*)service).ContentSource = new Autodesk.Windows.UriKey(new Uri(Path.Combine(CyroVia.JanusUtil.SupportDirectory, new string(anj(strContentXamlFile)))), new string(anj(strContentKey)));
+        GetToolTip((NativeBlock*)service).ContentSource = new Autodesk.Windows.UriKey(new Uri(Path.Combine(CyroVia.JanusUtil.SupportDirectory, new string(GetNativeStringChars(strContentXamlFile)))), new string(GetNativeStringChars(strContentKey)));
         // Help is enabled before Show so that the tooltip is already help-capable when it first
         // appears.
         GetToolTip((NativeBlock*)service).IsHelpEnabled = true;
@@ -425,17 +425,17 @@ internal partial class Module1
     {
         // Enables control 1 only while at least one position is checked. All three radio handlers
         // share this rule.
-        anu(ant((CWnd*)dialog, 1), IsAnyPositionChecked(dialog));
+        EnableWindowOf((CWnd*)GetChildWindow((NativeWindow*)dialog, 1), IsAnyPositionChecked(dialog));
     }
 
     internal static unsafe void OnMiddleRadioClicked(CAppStatusBarSampleDialog* dialog)
     {
-        anu(ant((CWnd*)dialog, 1), IsAnyPositionChecked(dialog));
+        EnableWindowOf((CWnd*)GetChildWindow((NativeWindow*)dialog, 1), IsAnyPositionChecked(dialog));
     }
 
     internal static unsafe void OnRightRadioClicked(CAppStatusBarSampleDialog* dialog)
     {
-        anu(ant((CWnd*)dialog, 1), IsAnyPositionChecked(dialog));
+        EnableWindowOf((CWnd*)GetChildWindow((NativeWindow*)dialog, 1), IsAnyPositionChecked(dialog));
     }
 
     internal static unsafe int IsAnyPositionChecked(CAppStatusBarSampleDialog* dialog)
@@ -443,11 +443,11 @@ internal partial class Module1
         int isChecked;
         // Each position button counts only if its window exists and it is checked. This keeps
         // GetCheck from messaging a null window before the dialog is created.
-        if ((0 != ans((CWnd*)*(CButton**)((byte*)dialog + 128))
+        if ((0 != GetWindowHandle2((NativeWindow*)*(CButton**)((byte*)dialog + 128))
                     && 1 == GetCheck(*(CButton**)((byte*)dialog + 128)))
-                || (0 != ans((CWnd*)*(CButton**)((byte*)dialog + 132))
+                || (0 != GetWindowHandle2((NativeWindow*)*(CButton**)((byte*)dialog + 132))
                     && 1 == GetCheck(*(CButton**)((byte*)dialog + 132)))
-                || (0 != ans((CWnd*)*(CButton**)((byte*)dialog + 136))
+                || (0 != GetWindowHandle2((NativeWindow*)*(CButton**)((byte*)dialog + 136))
                     && 1 == GetCheck(*(CButton**)((byte*)dialog + 136))))
             isChecked = 1;
         else

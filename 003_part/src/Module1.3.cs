@@ -296,14 +296,14 @@ internal partial class Module1
     }
     internal static unsafe void CApplicationStatusBar_OnCancelButtonPressed(object sender, EventArgs args)
     {
-        oo(og());
+        EndProgress(GetStatusBarInstance());
         CMDIChildWnd* childWnd = default(CMDIChildWnd*);
         // The main window may be null, for example before the frame exists. In that case nothing
         // is notified. A null child window is skipped in the same way.
         CMDIFrameWnd* mainWnd = (CMDIFrameWnd*)AfxGetMainWnd();
         if (mainWnd != null)
         {
-            childWnd = aob(mainWnd, null);
+            childWnd = GetActiveMdiChild(mainWnd, null);
             if (childWnd != null)
                 NotifyParentWindow(childWnd);
         }

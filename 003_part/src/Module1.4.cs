@@ -15,12 +15,10 @@ internal unsafe partial class Module1
 {
     internal static unsafe bool AreStatusButtonsDefined(CApplicationStatusBarImp* b)
     {
-        // True if any of the three positions has a button that satisfies so and not su. These
-        // checks look up "ID_MIDDLE_RibbonButton", but AddMiddleAppStatusButton assigns
-        // "ID_Middle_RibbonButton". The Id strings are compared as written.
-        return (so(b, "ID_LEFT_RibbonButton") && !su(b, "ID_LEFT_RibbonButton"))
-            || (so(b, "ID_MIDDLE_RibbonButton") && !su(b, "ID_MIDDLE_RibbonButton"))
-            || (so(b, "ID_RIGHT_RibbonButton") && !su(b, "ID_RIGHT_RibbonButton"));
+        // True if any of the three positions has a button that exists and is disabled.
+        return (CApplicationStatusBar_DoesItemExist(b, "ID_LEFT_RibbonButton") && !CApplicationStatusBar_IsEnabled(b, "ID_LEFT_RibbonButton"))
+            || (CApplicationStatusBar_DoesItemExist(b, "ID_MIDDLE_RibbonButton") && !CApplicationStatusBar_IsEnabled(b, "ID_MIDDLE_RibbonButton"))
+            || (CApplicationStatusBar_DoesItemExist(b, "ID_RIGHT_RibbonButton") && !CApplicationStatusBar_IsEnabled(b, "ID_RIGHT_RibbonButton"));
     }
     
     internal static unsafe void AddAppStatusButton(CApplicationStatusBarImp* b, CApplicationStatusBar.AppStatusBarSourcePosition position)
@@ -157,17 +155,17 @@ internal unsafe partial class Module1
         {
             case CApplicationStatusBar.AppStatusBarSourcePosition.Left: 
                 
-                um(b);
+                AddLeftAppStatusMenuItem(b);
                 break;
             
             case CApplicationStatusBar.AppStatusBarSourcePosition.Middle: 
                 
-                un(b);
+                AddMiddleAppStatusMenuItem(b);
                 break;
             
             case CApplicationStatusBar.AppStatusBarSourcePosition.Right: 
                 
-                uo(b);
+                AddRightAppStatusMenuItem(b);
                 break;
         }
     }
@@ -199,17 +197,17 @@ internal unsafe partial class Module1
         {
             case CApplicationStatusBar.AppStatusBarSourcePosition.Left: 
                 
-                ug(b);
+                AddLeftAppStatusCommandItem(b);
                 break;
             
             case CApplicationStatusBar.AppStatusBarSourcePosition.Middle: 
                 
-                uh(b);
+                AddMiddleAppStatusCommandItem(b);
                 break;
             
             case CApplicationStatusBar.AppStatusBarSourcePosition.Right: 
                 
-                ui(b);
+                AddRightAppStatusCommandItem(b);
                 break;
         }
     }
@@ -241,17 +239,17 @@ internal unsafe partial class Module1
         {
             case CApplicationStatusBar.AppStatusBarSourcePosition.Left: 
                 
-                us(b);
+                AddLeftAppStatusGalleryItem(b);
                 break;
             
             case CApplicationStatusBar.AppStatusBarSourcePosition.Middle: 
                 
-                ut(b);
+                AddMiddleAppStatusGalleryItem(b);
                 break;
             
             case CApplicationStatusBar.AppStatusBarSourcePosition.Right: 
                 
-                uu(b);
+                AddRightAppStatusGalleryItem(b);
                 break;
         }
     }
@@ -294,7 +292,7 @@ internal unsafe partial class Module1
     internal static unsafe void AddMiddleAppStatusButton(CApplicationStatusBarImp* b)
     {
         SetRibbonButton(&b->Fields.MiddleButton, new RibbonButton());
-        ReadRibbonButton(&b->Fields.MiddleButton).Id = "ID_Middle_RibbonButton";
+        ReadRibbonButton(&b->Fields.MiddleButton).Id = "ID_MIDDLE_RibbonButton";
         ReadRibbonButton(&b->Fields.MiddleButton).Text = "MiddleAppStatusButton";
         ReadRibbonButton(&b->Fields.MiddleButton).Image = (ImageSource)CyroViaManager.Resources["EraseImage_Janus"];
         ReadStatusBarSource(&b->Fields.MiddleStatusBarSource).Items.Add(GetRibbonButton(&b->Fields.MiddleButton));
@@ -493,7 +491,7 @@ internal unsafe partial class Module1
             GetProgressBarSource(&b->Fields.ProgressBar).CurrentValue = GetProgressBarSource(&b->Fields.ProgressBar).MinimumValue;
             // rz runs only on the call that wraps, so it fires once per full cycle and not once
             // per step.
-            rz(b);
+            RedrawStatusBar(b);
         }
     }
     

@@ -320,7 +320,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static CWnd* GetParentWnd(CWnd* window)
 	{
-		CWnd* result = aoa(GetParent(*(WindowHandle**)((byte*)window + 32)));
+		CWnd* result = (CWnd*)GetWindowFromHandle(GetParent(*(WindowHandle**)((byte*)window + 32)));
 		return result;
 	}
 
@@ -351,7 +351,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void* ReleaseDocumentStatusBarImp(CDocumentStatusBarImp* statusBarImp, uint flags)
 	{
-		xm(statusBarImp);
+		FinalizeDocumentStatusBarImpl(statusBarImp);
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)statusBarImp);
@@ -366,7 +366,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ResizeDocumentStatusBar(CDocumentStatusBar* statusBar, uint nType, int cx, int cy)
 	{
-		xn(*(CDocumentStatusBarImp**)statusBar, nType, cx, cy);
+		ResizeDocumentStatusBarImpl(*(CDocumentStatusBarImp**)statusBar, nType, cx, cy);
 	}
 
 	/// <summary>
@@ -539,13 +539,13 @@ internal partial class Module1
 
 	internal unsafe static CRuntimeClass* GetDefaultRuntimeClass()
 	{
-		CRuntimeClass* result = aol();
+		CRuntimeClass* result = GetViewRuntimeClass();
 		return result;
 	}
 
 	internal unsafe static AFX_MSGMAP* GetSpinnerMessageMap(CHwndSpinner* spinner)
 	{
-		AFX_MSGMAP* result = xy();
+		AFX_MSGMAP* result = GetSpinnerThisMessageMap();
 		return result;
 	}
 
@@ -562,14 +562,14 @@ internal partial class Module1
 		}
 		// After the edit child fills the new client size, it is set again as the spin control's
 		// buddy. This lets the spin control reposition itself against the resized edit.
-		aod((CWnd*)((byte*)spinner + 84), (CWnd*)spinner, 0, 0, cx, cy, 4u);
-		SetSpinnerBuddy((CSpinButtonCtrl*)((byte*)spinner + 168), aoa(GetWindowHandle((CWnd*)((byte*)spinner + 84))));
+		PositionWindow((NativeWindow*)((byte*)spinner + 84), (NativeWindow*)spinner, 0, 0, cx, cy, 4u);
+		SetSpinnerBuddy((CSpinButtonCtrl*)((byte*)spinner + 168), (CWnd*)GetWindowFromHandle(GetWindowHandle((CWnd*)((byte*)spinner + 84))));
 	}
 
 	internal unsafe static void EnableSpinnerWindows(CHwndSpinner* spinner, int bEnable)
 	{
-		anu((CWnd*)((byte*)spinner + 84), bEnable);
-		anu((CWnd*)((byte*)spinner + 168), bEnable);
+		EnableWindowOf((CWnd*)((byte*)spinner + 84), bEnable);
+		EnableWindowOf((CWnd*)((byte*)spinner + 168), bEnable);
 	}
 
 	/// <summary>
@@ -578,7 +578,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void OnSpinnerKillFocus(CHwndSpinner* spinner, CWnd* pOldWnd)
 	{
-		aoc((CWnd*)((byte*)spinner + 84));
+		DefaultWindowProc((CWnd*)((byte*)spinner + 84));
 		SelectEditText((CEdit*)((byte*)spinner + 84), 0, -1, 0);
 	}
 
@@ -616,7 +616,7 @@ internal partial class Module1
 	internal unsafe static CWnd* SetSpinnerBuddy(CSpinButtonCtrl* spinButton, CWnd* pWndBuddy)
 	{
 		// The result is aoa applied to the handle returned by SendMessage.
-		CWnd* result = aoa((WindowHandle*)SendMessage(*(WindowHandle**)((byte*)spinButton + 32), 1129u, (uint)GetWindowHandle(pWndBuddy), 0));
+		CWnd* result = (CWnd*)GetWindowFromHandle((WindowHandle*)SendMessage(*(WindowHandle**)((byte*)spinButton + 32), 1129u, (uint)GetWindowHandle(pWndBuddy), 0));
 		return result;
 	}
 
@@ -628,7 +628,7 @@ internal partial class Module1
 
 	internal unsafe static void OnSpinnerBaseSize(CWnd* window, uint nType, int cx, int cy)
 	{
-		aoe(window);
+		DefaultWindowProc(window);
 	}
 
 	internal unsafe static void SetSpinnerRange(CSpinButtonCtrl* spinButton, short nLower, short nUpper)
@@ -643,7 +643,7 @@ internal partial class Module1
 
 	internal unsafe static InfoCenterHost* GetInfoCenterHost()
 	{
-		InfoCenterHost* result = ir;
+		InfoCenterHost* result = InfoCenterHostInstance;
 		return result;
 	}
 
@@ -710,7 +710,7 @@ internal partial class Module1
 
 	internal unsafe static void* ReleaseInfoCenterJournalHost(InfoCenterJournalHost* journalHost, uint flags)
 	{
-		zf(journalHost);
+		DestroyInfoCenterJournalHost(journalHost);
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)journalHost);

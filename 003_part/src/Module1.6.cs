@@ -353,7 +353,7 @@ else
 byteCount = uint.MaxValue;
 }
 // The buffer comes from aom and must be released with ank, as FreeIntArray does.
-buffer = (int*)(aom(byteCount));
+buffer = (int*)(AllocateBlock(byteCount));
 for (int index = 0; index < *(int*)(size); index++)
 {
 *(int*)(((IntPtr)buffer)+index*4) = (src[index]);
@@ -404,7 +404,7 @@ else
 {
 byteCount = uint.MaxValue;
 }
-buffer = (uint*)(aom(byteCount));
+buffer = (uint*)(AllocateBlock(byteCount));
 for (int index = 0; index < *(int*)(size); index++)
 {
 *(int*)(((IntPtr)buffer)+index*4) = (int)(src[index]);
@@ -461,7 +461,7 @@ internal static unsafe void FreeIntArray(IOPxUtil.IntArray* array)
 {
 // Releases only the data buffer. The count is left as it is, and the struct itself is owned by the
 // caller.
-ank((void*)*(int*)(((IntPtr)array)+4));
+FreeMemory((void*)*(int*)(((IntPtr)array)+4));
 }
 
 internal static unsafe int GetIntArrayCount(IOPxUtil.IntArray* array)
@@ -487,7 +487,7 @@ return array;
 internal static unsafe void FreeUIntArray(IOPxUtil.UIntArray* array)
 {
 // Releases only the data buffer allocated by CopyUIntArrayToNative.
-ank((void*)*(int*)(((IntPtr)array)+4));
+FreeMemory((void*)*(int*)(((IntPtr)array)+4));
 }
 
 internal static unsafe int GetUIntArrayCount(IOPxUtil.UIntArray* array)

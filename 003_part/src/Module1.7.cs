@@ -374,7 +374,7 @@ partial class Module1
 
     internal static unsafe void DoDataExchange(CQATDefaultCommandsDialog* b, CDataExchange* pDX)
     {
-        rt((CWnd*) b, pDX);
+        WindowDoDataExchange((CWnd*) b, pDX);
         return;
     }
 
@@ -414,7 +414,7 @@ partial class Module1
     internal static unsafe AFX_MSGMAP* GetDialogMessageMap(CQATDefaultCommandsDialog* b)
     {
         AFX_MSGMAP* aFXMSGMAPPtr;
-        aFXMSGMAPPtr = aeo();
+        aFXMSGMAPPtr = GetQatDialogThisMessageMap();
         return aFXMSGMAPPtr;
     }
 

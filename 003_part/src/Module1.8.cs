@@ -14,7 +14,7 @@ internal partial class Module1
     internal static unsafe bool IsDialogButtonChecked(CQATDefaultCommandsDialog* b, int controlId)
     {
         int l;
-        if (GetButtonCheck((CButton*)(GetDialogItem((CWnd*)b, controlId))) == 1)
+        if (GetCheck((CButton*)GetChildWindow((NativeWindow*)b, controlId)) == 1)
         {
             l = 1;
         }
@@ -30,7 +30,7 @@ internal partial class Module1
     internal static unsafe void SetDialogButtonChecked(CQATDefaultCommandsDialog* b, int controlId, bool bCheck)
     {
         // This writes 1 or 0, so it never sets the indeterminate state.
-        SetButtonCheck((CButton*)(GetDialogItem((CWnd*)b, controlId)), bCheck ? 1 : 0);
+        SetCheck((CButton*)GetChildWindow((NativeWindow*)b, controlId), bCheck ? 1 : 0);
     }
 
     /// <summary>
@@ -479,7 +479,7 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* GetRuntimeClass()
     {
-        CRuntimeClass* ptr = GetBaseRuntimeClass();
+        CRuntimeClass* ptr = GetControlBarRuntimeClass();
         return ptr;
     }
 
@@ -664,7 +664,7 @@ internal partial class Module1
     internal static unsafe int CreateRibbonControl(CRibbonControlBar* b, tagCREATESTRUCTW* lpCreateStruct)
     {
         int result;
-        if (CallBaseCreate((CControlBar*)b, lpCreateStruct) == -1)
+        if (CreateControlBar((CControlBar*)b, lpCreateStruct) == -1)
         {
             result = -1;
         }
@@ -742,7 +742,7 @@ internal partial class Module1
         }
         // The base handler runs for every message, including message 10, so native enable handling
         // still happens after the ribbon is updated.
-        result = CallBaseWindowMessage((CWnd*)b, uMsg, wParam, lParam, pResult);
+        result = SendWindowMessage((NativeWindow*)b, uMsg, wParam, lParam, pResult);
         return result;
     }
 
@@ -777,7 +777,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ClearPointerArray(PointerArrayHolder* b)
     {
-        RemoveAllPointers((CPtrArray*)b);
+        ClearPtrArray((CPtrArray*)b);
     }
 
     /// <summary>

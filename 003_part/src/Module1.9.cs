@@ -132,7 +132,7 @@ internal partial class Module1
         {
             // The first field of b is passed as an int handle to the base layout, not as the
             // object itself.
-            CalcBaseDynamicLayout(*(int*)b, result, nLength, nMode);
+            CalcControlBarSize((CControlBar*)*(int*)b, result, nLength, nMode);
             result2 = result;
         }
         else if ((nMode & 4) != 0)
@@ -339,13 +339,13 @@ internal partial class Module1
     internal static unsafe int AppendPointer(CPtrArray* b, void* newElement)
     {
         uint num = *(uint*)((ulong)b + 8uL);
-        SetPointerAtGrow(b, (int)num, newElement);
+        SetPtrArrayItem(b, (int)num, newElement);
         return (int)num;
     }
 
     internal static unsafe int PostWindowMessage(CWnd* b, uint message, uint wParam, int lParam)
     {
-        return PostMessageW(*(int*)((ulong)b + 32uL), message, wParam, lParam);
+        return PostMessageW(*(WindowHandle**)((ulong)b + 32uL), message, wParam, lParam);
     }
 
     internal static unsafe CSize* SetSize(CSize* b, int initCX, int initCY)
@@ -374,13 +374,13 @@ internal partial class Module1
     {
         // MoveWindow takes x, y, width and height, so the rect's right and bottom edges are
         // converted into sizes here.
-        MoveWindowTo(b, *(int*)lpRect, *(int*)((ulong)lpRect + 4uL), *(int*)((ulong)lpRect + 8uL) - *(int*)lpRect, *(int*)((ulong)lpRect + 12uL) - *(int*)((ulong)lpRect + 4uL), bRepaint);
+        MoveWindowRect((NativeWindow*)b, *(int*)lpRect, *(int*)((ulong)lpRect + 4uL), *(int*)((ulong)lpRect + 8uL) - *(int*)lpRect, *(int*)((ulong)lpRect + 12uL) - *(int*)((ulong)lpRect + 4uL), bRepaint);
     }
 
     internal static unsafe void GetWindowRectOf(CWnd* b, tagRECT* lpRect)
     {
         // Offset 32 of the CWnd is read as the window handle used for the Win32 call.
-        GetWindowRect(*(int*)((ulong)b + 32uL), lpRect);
+        GetWindowRect(*(WindowHandle**)((ulong)b + 32uL), lpRect);
     }
 
     internal static unsafe string WcharToString(char* value)
@@ -401,7 +401,7 @@ internal partial class Module1
 
     internal static unsafe void GetClientRectOf(CWnd* b, tagRECT* lpRect)
     {
-        GetClientRect(*(int*)((ulong)b + 32uL), lpRect);
+        GetClientRect(*(WindowHandle**)((ulong)b + 32uL), lpRect);
     }
 
     internal static unsafe CRect* GetRectRef(CRect* b)
