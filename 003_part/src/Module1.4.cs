@@ -489,7 +489,7 @@ internal unsafe partial class Module1
             // The value wraps to MinimumValue rather than to zero, so a range such as 20 to 80
             // loops between 20 and 79.
             GetProgressBarSource(&b->Fields.ProgressBar).CurrentValue = GetProgressBarSource(&b->Fields.ProgressBar).MinimumValue;
-            // rz runs only on the call that wraps, so it fires once per full cycle and not once
+            // The redraw runs only on the call that wraps, so it fires once per full cycle and not once
             // per step.
             RedrawStatusBar(b);
         }

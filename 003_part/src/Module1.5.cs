@@ -316,7 +316,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Reads the native window handle stored inside the CWnd, asks for its parent, and maps that
-	/// parent back to a CWnd through aoa.
+	/// parent back to a CWnd through GetWindowFromHandle.
 	/// </summary>
 	internal unsafe static CWnd* GetParentWnd(CWnd* window)
 	{
@@ -346,7 +346,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Bit 0 of flags decides whether memory is freed after cleanup. Without it, only xm runs and
+	/// Bit 0 of flags decides whether memory is freed after cleanup. Without it, only FinalizeDocumentStatusBarImpl runs and
 	/// the object's storage stays allocated. The pointer is returned in both cases.
 	/// </summary>
 	internal unsafe static void* ReleaseDocumentStatusBarImp(CDocumentStatusBarImp* statusBarImp, uint flags)
@@ -615,7 +615,7 @@ internal partial class Module1
 
 	internal unsafe static CWnd* SetSpinnerBuddy(CSpinButtonCtrl* spinButton, CWnd* pWndBuddy)
 	{
-		// The result is aoa applied to the handle returned by SendMessage.
+		// The result is the CWnd of the handle returned by SendMessage.
 		CWnd* result = (CWnd*)GetWindowFromHandle((WindowHandle*)SendMessage(*(WindowHandle**)((byte*)spinButton + 32), 1129u, (uint)GetWindowHandle(pWndBuddy), 0));
 		return result;
 	}

@@ -352,7 +352,7 @@ else
 {
 byteCount = uint.MaxValue;
 }
-// The buffer comes from aom and must be released with ank, as FreeIntArray does.
+// The buffer comes from AllocateBlock and must be released with FreeMemory, as FreeIntArray does.
 buffer = (int*)(AllocateBlock(byteCount));
 for (int index = 0; index < *(int*)(size); index++)
 {

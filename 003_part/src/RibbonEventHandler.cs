@@ -3,7 +3,7 @@ using System.Windows;
 /// <summary>
 /// Keeps a native toolbar pointer; a null pointer turns size changes into no-ops.
 /// </summary>
-public class RibbonEventHandler
+public partial class RibbonEventHandler
 {
     unsafe private CRibbonControlBarImp* mpRibbonControlBarImp;
 

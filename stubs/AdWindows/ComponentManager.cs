@@ -144,8 +144,8 @@ namespace Autodesk.Windows.ToolBars
     [Flags]
     public enum QuickAccessStandardCommands
     {
-        None = 0, New = 1, Open = 2, Save = 4, Undo = 8, Redo = 16, Print = 32,
-        NewDrawing = 64, OpenDrawing = 128, SaveAs = 256
+        None = 0, NewDrawing = 1, OpenDrawing = 2, Save = 4, Print = 8, SaveAs = 16, Undo = 32, Redo = 64,
+        New = NewDrawing, Open = OpenDrawing
     }
 
     /// <summary>A button with a drop-down of its history (the undo and redo stacks).</summary>
@@ -181,14 +181,18 @@ namespace Autodesk.Windows.ToolBars
     public class QuickAccessUndoButton : ToolBarHistoryButton { }
     public class QuickAccessRedoButton : ToolBarHistoryButton { }
 
-    public class QuickAccessToolBarSource
+    public class QuickAccessToolBarSource : System.ComponentModel.INotifyPropertyChanged
     {
+        bool mbMultipleUndo = true, mbMultipleRedo = true;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
         readonly Dictionary<QuickAccessStandardCommands, RibbonItem> mStandard = new Dictionary<QuickAccessStandardCommands, RibbonItem>();
 
         public QuickAccessToolBarSource()
         {
-            foreach (QuickAccessStandardCommands cmd in new[] { QuickAccessStandardCommands.New,
-                QuickAccessStandardCommands.Open, QuickAccessStandardCommands.Save })
+            foreach (QuickAccessStandardCommands cmd in new[] { QuickAccessStandardCommands.NewDrawing,
+                QuickAccessStandardCommands.OpenDrawing, QuickAccessStandardCommands.Save })
                 AddStandardItem(new RibbonButton { Id = StandardCommandId(cmd), Text = cmd.ToString() });
             AddStandardItem(new QuickAccessUndoButton { Id = StandardCommandId(QuickAccessStandardCommands.Undo), Text = "Undo" });
             AddStandardItem(new QuickAccessRedoButton { Id = StandardCommandId(QuickAccessStandardCommands.Redo), Text = "Redo" });
@@ -196,10 +200,29 @@ namespace Autodesk.Windows.ToolBars
 
         public RibbonItemCollection Items { get; } = new RibbonItemCollection();
         public QuickAccessStandardCommands DefaultCommands { get; set; } =
-            QuickAccessStandardCommands.New | QuickAccessStandardCommands.Open | QuickAccessStandardCommands.Save
-            | QuickAccessStandardCommands.Undo | QuickAccessStandardCommands.Redo;
-        public bool MultipleUndo { get; set; } = true;
-        public bool MultipleRedo { get; set; } = true;
+            QuickAccessStandardCommands.NewDrawing | QuickAccessStandardCommands.OpenDrawing | QuickAccessStandardCommands.Save;
+        public bool MultipleUndo
+        {
+            get { return mbMultipleUndo; }
+            set { if (mbMultipleUndo != value) { mbMultipleUndo = value; Changed("MultipleUndo"); } }
+        }
+
+        public bool MultipleRedo
+        {
+            get { return mbMultipleRedo; }
+            set { if (mbMultipleRedo != value) { mbMultipleRedo = value; Changed("MultipleRedo"); } }
+        }
+
+        /// <summary>Where the toolbar stands: above the ribbon, or below it.</summary>
+        public bool IsAboveRibbon { get; set; } = true;
+        public bool ShowToolTips { get; set; } = true;
+        public Autodesk.Internal.Windows.Theme Theme { get; set; }
+
+        void Changed(string propertyName)
+        {
+            if (PropertyChanged != null)
+                PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
         public bool AreCustomizeVisibilityItemPositionsFixed { get; set; }
         /// <summary>The command the toolbar's customize menu offers, shown when HasCustomizeCommand.</summary>
         public RibbonCommandItem CustomizeCommand { get; set; }
