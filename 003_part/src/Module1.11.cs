@@ -24,9 +24,9 @@ internal unsafe partial class Module1
     private static TimerCallback ProgressTimerCallback = TimerProc;
 
     /// <summary>
-    /// A child window of the host's main window, holding the content that shows the trays.
+    /// A child window of the host's main window, for a status bar or the info center.
     /// </summary>
-    internal static HwndSource CreateStatusBarSource(string name)
+    internal static HwndSource CreateHostChildSource(string name)
     {
         HwndSourceParameters parameters = new HwndSourceParameters(name);
         parameters.ParentWindow = ComponentManager.ApplicationWindow;
@@ -36,7 +36,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void InitializeStatusBarSources(CApplicationStatusBarImp* impl)
     {
-        SetHwndSourceTarget(AllocateHwndSourceHandle((DocumentStatusBarImpHandle*)impl), CreateStatusBarSource("ApplicationStatusBar"));
+        SetHwndSourceTarget(AllocateHwndSourceHandle((DocumentStatusBarImpHandle*)impl), CreateHostChildSource("ApplicationStatusBar"));
         SetObjectHandleTarget(AllocateObjectHandle((ObjectHandle*)((byte*)impl + 4)), new ContentControl());
         AllocateStatusBarTrayHandle((StatusBarTrayHandle*)((byte*)impl + 8));
         AllocateProgressBarHandle(&impl->Fields.ProgressBar);
@@ -370,7 +370,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void InitializeDocumentStatusBarImpl(CDocumentStatusBarImp* statusBarImp)
     {
-        SetHwndSourceTarget(AllocateHwndSourceHandle((DocumentStatusBarImpHandle*)statusBarImp), CreateStatusBarSource("DocumentStatusBar"));
+        SetHwndSourceTarget(AllocateHwndSourceHandle((DocumentStatusBarImpHandle*)statusBarImp), CreateHostChildSource("DocumentStatusBar"));
         SetObjectHandleTarget(AllocateObjectHandle((ObjectHandle*)((byte*)statusBarImp + 4)), new ContentControl());
         SetStatusBarTrayTarget(AllocateStatusBarTrayHandle((StatusBarTrayHandle*)((byte*)statusBarImp + 8)), new StatusBarTraySource());
         BuildStatusBarItems(statusBarImp);
@@ -420,5 +420,57 @@ internal unsafe partial class Module1
     internal static unsafe void* GetPointerAt(CPtrArray* b, int nIndex)
     {
         return ((void**)*(int*)((byte*)b + 4))[nIndex];
+    }
+
+    /// <summary>
+    /// Creates the host's single application status bar, with its implementation built, the first
+    /// time it is asked for; TimerProc and the cancel button reach it through StatusBarInstance.
+    /// </summary>
+    internal static unsafe CApplicationStatusBar* CreateStatusBarInstance()
+    {
+        if (null == StatusBarInstance)
+        {
+            CApplicationStatusBar* statusBar = (CApplicationStatusBar*)AllocateMemory((uint)sizeof(CApplicationStatusBar));
+            CApplicationStatusBarImp* impl = (CApplicationStatusBarImp*)AllocateMemory((uint)sizeof(CApplicationStatusBarImp));
+            InitializeStatusBarImpl(impl);
+            *(CApplicationStatusBarImp**)statusBar = impl;
+            StatusBarInstance = statusBar;
+        }
+        return StatusBarInstance;
+    }
+
+    /// <summary>
+    /// Creates the host's single tooltip service the first time it is asked for: its
+    /// implementation's first slot holds the tooltip that shows the XAML content.
+    /// </summary>
+    internal static unsafe TordeRexToolTipService* CreateToolTipServiceInstance()
+    {
+        if (null == ToolTipServiceInstance)
+        {
+            TordeRexToolTipService* service = (TordeRexToolTipService*)AllocateToolTipService((uint)sizeof(TordeRexToolTipService));
+            ImpJanusToolTipService* impl = (ImpJanusToolTipService*)AllocateToolTipService((uint)sizeof(ImpJanusToolTipService));
+            AssignToolTipHandle(AllocateToolTipHandle((NativeBlock*)impl), new Autodesk.Internal.Windows.ToolTip());
+            *(ImpJanusToolTipService**)service = impl;
+            ToolTipServiceInstance = service;
+        }
+        return ToolTipServiceInstance;
+    }
+
+    /// <summary>
+    /// Creates the host's single info center host the first time it is asked for; messages is the
+    /// host's ribbon message interface, which the info center's connector asks.
+    /// </summary>
+    internal static unsafe InfoCenterHost* CreateInfoCenterHostInstance(ARibbonMessagesInterface* messages)
+    {
+        if (null == InfoCenterHostInstance)
+        {
+            InfoCenterHost* host = (InfoCenterHost*)AllocateMemory((uint)sizeof(InfoCenterHost));
+            InfoCenterHostImp* hostImp = (InfoCenterHostImp*)AllocateMemory((uint)sizeof(InfoCenterHostImp));
+            *(InfoCenterJournalHost**)hostImp = null;
+            InitializeInfoCenterHostImp(hostImp, messages);
+            *(InfoCenterHostImp**)host = hostImp;
+            InfoCenterHostInstance = host;
+        }
+        return InfoCenterHostInstance;
     }
 }

@@ -387,4 +387,75 @@ internal unsafe partial class Module1
     {
         ComponentManager.QuickAccessToolBar.ShowToolTips = false;
     }
+
+    /// <summary>
+    /// Creates the info center: its toolbar, which asks the host product through a CommCtrConnector
+    /// over the host's ribbon messages, in a child window of the main window, and the palette
+    /// manager, with the handlers that log what the user does in them.
+    /// </summary>
+    internal static unsafe void InitializeInfoCenterHostImp(InfoCenterHostImp* hostImp, ARibbonMessagesInterface* messages)
+    {
+        Autodesk.Internal.InfoCenter.InfoToolbar toolbar = new Autodesk.Internal.InfoCenter.InfoToolbar();
+        toolbar.Connector = new CommCtrConnector(new RibbonMessages(messages));
+        toolbar.ItemClicked += OnToolbarItemClicked;
+        toolbar.SettingsDialogLaunched += OnSettingsDialogLaunched;
+        toolbar.SearchLocationClicked += OnSearchLocationClicked;
+        SetInfoToolbarTarget(AllocInfoToolbarHandle((InfoToolbarHandle*)((byte*)hostImp + 4)), toolbar);
+
+        Autodesk.Internal.InfoCenter.PaletteMgr paletteManager = ComponentManager.InfoCenterPaletteManager;
+        paletteManager.ItemLaunched += OnInfoCenterItemClicked;
+        paletteManager.ActivePaletteClosed += OnActivePaletteClosed;
+        paletteManager.ActivePalettePinToggled += OnActivePalettePinToggled;
+        paletteManager.Configuration.PropertyChanged += OnPropertyChanged;
+        paletteManager.RssItems.CollectionChanged += OnRssCollectionChanged;
+        paletteManager.SearchItems.CollectionChanged += OnSearchCollectionChanged;
+        SetPaletteMgrTarget(AllocPaletteMgrHandle((PaletteMgrHandle*)((byte*)hostImp + 8)), paletteManager);
+
+        HwndSource host = CreateHostChildSource("InfoCenter");
+        host.RootVisual = toolbar;
+        ComponentManager.InfoCenterToolBarHost = host;
+    }
+
+    /// <summary>
+    /// Undoes InitializeInfoCenterHostImp: the handlers are unhooked, the window goes and the slots
+    /// are freed.
+    /// </summary>
+    internal static unsafe void FinalizeInfoCenterHostImp(InfoCenterHostImp* hostImp)
+    {
+        Autodesk.Internal.InfoCenter.PaletteMgr paletteManager = ReadPaletteMgr((PaletteMgrHandle*)((byte*)hostImp + 8));
+        if (paletteManager != null)
+        {
+            paletteManager.ItemLaunched -= OnInfoCenterItemClicked;
+            paletteManager.ActivePaletteClosed -= OnActivePaletteClosed;
+            paletteManager.ActivePalettePinToggled -= OnActivePalettePinToggled;
+            paletteManager.Configuration.PropertyChanged -= OnPropertyChanged;
+            paletteManager.RssItems.CollectionChanged -= OnRssCollectionChanged;
+            paletteManager.SearchItems.CollectionChanged -= OnSearchCollectionChanged;
+        }
+        if (ComponentManager.InfoCenterToolBarHost != null)
+        {
+            ComponentManager.InfoCenterToolBarHost.Dispose();
+            ComponentManager.InfoCenterToolBarHost = null;
+        }
+        FreeInfoToolbarHandle((InfoToolbarHandle*)((byte*)hostImp + 4));
+        FreePaletteMgrHandle((PaletteMgrHandle*)((byte*)hostImp + 8));
+    }
+
+    /// <summary>
+    /// Creates the host's single quick-access toolbar the first time it is asked for, with its
+    /// slots ready for the Add functions and its buttons working.
+    /// </summary>
+    internal static unsafe CQuickAccessToolBar* CreateQuickAccessToolBarInstance()
+    {
+        if (null == quickAccessToolBar)
+        {
+            CQuickAccessToolBar* toolBar = (CQuickAccessToolBar*)AllocateMemory((uint)sizeof(CQuickAccessToolBar));
+            CQuickAccessToolBarImp* implementation = (CQuickAccessToolBarImp*)AllocateMemory((uint)sizeof(CQuickAccessToolBarImp));
+            InitializeQatImpl(implementation);
+            UpdateQatButtons(implementation);
+            *(CQuickAccessToolBarImp**)toolBar = implementation;
+            quickAccessToolBar = toolBar;
+        }
+        return quickAccessToolBar;
+    }
 }

@@ -666,6 +666,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void* ReleaseInfoCenterHostImp(InfoCenterHostImp* hostImp, uint flags)
 	{
+		FinalizeInfoCenterHostImp(hostImp);
 		ReleaseInfoCenterHostImpResources(hostImp);
 		if ((flags & 1u) != 0u)
 		{

@@ -345,9 +345,9 @@ internal struct InfoCenterHost
 }
 
 /// <summary>
-/// Native InfoCenterHostImp, used by pointer.
+/// The info center host's implementation: its journal host at 0, the info toolbar's slot at 4 and the palette manager's at 8.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 8)]
+[StructLayout(LayoutKind.Sequential, Size = 12)]
 internal struct InfoCenterHostImp
 {
 }

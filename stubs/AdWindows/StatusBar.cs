@@ -79,17 +79,82 @@ namespace Autodesk.Windows.ToolBars
 
 namespace Autodesk.Internal.InfoCenter
 {
-    public class InfoToolbar { }
-
-    public class PaletteMgrConfiguration
+    /// <summary>The info center's toolbar: its search box, its buttons and its settings.</summary>
+    public class InfoToolbar : System.Windows.Controls.Control
     {
-        public bool IsEnabledDidYouKnowBalloons { get; set; } = true;
+        /// <summary>What the toolbar asks of the host product: profile, culture, services.</summary>
+        public ICommunicationCenterConnector Connector { get; set; }
+
+        public event EventHandler<InfoToolbarItemClickedEventArgs> ItemClicked;
+        public event EventHandler SettingsDialogLaunched;
+        public event EventHandler<SearchLocationClickedEventArgs> SearchLocationClicked;
+
+        public void ClickItem(int paletteIndex, string queryText)
+        {
+            if (ItemClicked != null)
+                ItemClicked(this, new InfoToolbarItemClickedEventArgs { PaletteIndex = paletteIndex, QueryText = queryText });
+        }
+
+        public void LaunchSettingsDialog()
+        {
+            if (SettingsDialogLaunched != null)
+                SettingsDialogLaunched(this, EventArgs.Empty);
+        }
+
+        public void ClickSearchLocation(SearchLocationClickedEventArgs args)
+        {
+            if (SearchLocationClicked != null)
+                SearchLocationClicked(this, args);
+        }
     }
 
-    /// <summary>Shows the info center's balloons; a balloon's content is XAML text.</summary>
+    public class PaletteMgrConfiguration : System.ComponentModel.INotifyPropertyChanged
+    {
+        bool mbIsEnabledDidYouKnowBalloons = true;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public bool IsEnabledDidYouKnowBalloons
+        {
+            get { return mbIsEnabledDidYouKnowBalloons; }
+            set
+            {
+                mbIsEnabledDidYouKnowBalloons = value;
+                if (PropertyChanged != null)
+                    PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs("IsEnabledDidYouKnowBalloons"));
+            }
+        }
+    }
+
+    /// <summary>Shows the info center's balloons and palettes; a balloon's content is XAML text.</summary>
     public class PaletteMgr
     {
         public PaletteMgrConfiguration Configuration { get; } = new PaletteMgrConfiguration();
+        public ObservableCollection<object> RssItems { get; } = new ObservableCollection<object>();
+        public ObservableCollection<object> SearchItems { get; } = new ObservableCollection<object>();
+
+        public event EventHandler<IcLaunchEventArgs> ItemLaunched;
+        public event EventHandler ActivePaletteClosed;
+        public event EventHandler ActivePalettePinToggled;
+
+        /// <summary>What a click on a palette's item does.</summary>
+        public void LaunchItem(IcLaunchEventArgs args)
+        {
+            if (ItemLaunched != null)
+                ItemLaunched(this, args);
+        }
+
+        public void CloseActivePalette()
+        {
+            if (ActivePaletteClosed != null)
+                ActivePaletteClosed(this, EventArgs.Empty);
+        }
+
+        public void ToggleActivePalettePin()
+        {
+            if (ActivePalettePinToggled != null)
+                ActivePalettePinToggled(this, EventArgs.Empty);
+        }
 
         /// <summary>The last balloon shown: its id, category, title and parsed content.</summary>
         public Tuple<string, string, string, object> LastBalloon { get; private set; }
