@@ -458,4 +458,13 @@ internal unsafe partial class Module1
         }
         return quickAccessToolBar;
     }
+
+    /// <summary>
+    /// Reads back the state file that SaveState wrote: ribbon, quick-access toolbar, menu and
+    /// hideable dialogs.
+    /// </summary>
+    internal static unsafe void LoadState(char* pszFile)
+    {
+        CyroVia.CyroViaManager.LoadState(WcharToString(pszFile));
+    }
 }
