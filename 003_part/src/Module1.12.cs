@@ -57,7 +57,6 @@ internal unsafe partial class Module1
         CyroViaControl ribbon = new CyroViaControl();
         SetRibbonControl((RibbonControlHandle*)((byte*)b + 8), ribbon);
         new RibbonEventHandler(b).Attach(ribbon);
-        ribbon.Dock = ConvertDockState(*(uint*)((byte*)b + 12));
         GetHostHwndSource((HwndSourceHandle*)((byte*)b + 4)).RootVisual = ribbon;
         SetDockState(b, *(uint*)((byte*)b + 12));
     }
