@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Resources;
 using System.Threading;
 using System.Xml;
 using Autodesk.Windows;
@@ -128,6 +129,23 @@ namespace CyroVia.Tests
             Assert.Equal("2", combo.EditableText);
             combo.EditableText = "x";
             Assert.Equal("2", combo.EditableText);
+        }
+
+        static string[] BuiltResources(string assembly)
+        {
+            Assembly built = Assembly.LoadFrom(Path.Combine(Path.GetDirectoryName(new Uri(sCyroVia.CodeBase).LocalPath), assembly + ".dll"));
+            using (var reader = new ResourceReader(built.GetManifestResourceStream(assembly + ".g.resources")))
+                return reader.Cast<System.Collections.DictionaryEntry>().Select(e => (string)e.Key).ToArray();
+        }
+
+        [Fact]
+        public void BuiltResources_AreUnderThePathsTheCodeLoads()
+        {
+            Assert.Contains("themes/generic.baml", BuiltResources("CyroVia"));
+            Assert.Contains("resources/taskdialogs.baml", BuiltResources("CyroVia"));
+            Assert.Contains("resources/resource.baml", BuiltResources("Janusribbon"));
+            Assert.Contains("resources/images/ribbon/start.ico", BuiltResources("JanusResources"));
+            Assert.Contains("resources/images/ribbon/showrenderwindow.ico", BuiltResources("JanusResources"));
         }
     }
 }
