@@ -112,12 +112,27 @@ namespace Autodesk.Windows
                 var ribbon = source as RibbonControl;
                 RibbonItem item = persistent != null ? persistent.GetObjectFromCookie(cookie) as RibbonItem
                     : ribbon != null ? ribbon.Tabs.SelectMany(t => t.Panels).Where(p => p.Source != null)
-                        .SelectMany(p => p.Source.Items).FirstOrDefault(i => i.Cookie == cookie)
+                        .SelectMany(p => WithSubItems(p.Source.Items)).FirstOrDefault(i => i.Cookie == cookie)
                     : null;
                 if (item != null)
                     return item;
             }
             return null;
+        }
+
+        /// <summary>The items and, depth first, those inside their split, list and menu buttons and menu items.</summary>
+        static IEnumerable<RibbonItem> WithSubItems(IEnumerable<RibbonItem> items)
+        {
+            foreach (RibbonItem item in items)
+            {
+                yield return item;
+                var list = item as RibbonListButton;
+                var menu = item as RibbonMenuItem;
+                RibbonItemCollection subItems = list != null ? list.Items : menu != null ? menu.Items : null;
+                if (subItems != null)
+                    foreach (RibbonItem subItem in WithSubItems(subItems))
+                        yield return subItem;
+            }
         }
 
         /// <summary>The application frame's state: the quick-access toolbar's, as XML text.</summary>
@@ -151,7 +166,23 @@ namespace Autodesk.Windows.ToolBars
     /// <summary>A button with a drop-down of its history (the undo and redo stacks).</summary>
     public class ToolBarHistoryButton : RibbonButton
     {
+        bool mbAsking;
+
+        /// <summary>While set, IsEnabled is what the command handler's CanExecute says of the button.</summary>
         public bool EnableUsingCommandHandler { get; set; }
+
+        public override bool IsEnabled
+        {
+            get
+            {
+                if (!EnableUsingCommandHandler || CommandHandler == null || mbAsking)
+                    return base.IsEnabled;
+                mbAsking = true;
+                try { return CommandHandler.CanExecute(this); }
+                finally { mbAsking = false; }
+            }
+            set { base.IsEnabled = value; }
+        }
         public IEnumerable ItemsSource { get; set; }
         /// <summary>How many history entries, from the top, are selected in the drop-down.</summary>
         public int SelectionCount { get; set; }
@@ -192,8 +223,13 @@ namespace Autodesk.Windows.ToolBars
         public QuickAccessToolBarSource()
         {
             foreach (QuickAccessStandardCommands cmd in new[] { QuickAccessStandardCommands.NewDrawing,
-                QuickAccessStandardCommands.OpenDrawing, QuickAccessStandardCommands.Save })
-                AddStandardItem(new RibbonButton { Id = StandardCommandId(cmd), Text = cmd.ToString() });
+                QuickAccessStandardCommands.OpenDrawing, QuickAccessStandardCommands.Save,
+                QuickAccessStandardCommands.Print, QuickAccessStandardCommands.SaveAs })
+            {
+                mStandard[cmd] = new RibbonButton { Id = StandardCommandId(cmd), Text = cmd.ToString() };
+                if ((DefaultCommands & cmd) != 0)
+                    Items.Add(mStandard[cmd]);
+            }
             AddStandardItem(new QuickAccessUndoButton { Id = StandardCommandId(QuickAccessStandardCommands.Undo), Text = "Undo" });
             AddStandardItem(new QuickAccessRedoButton { Id = StandardCommandId(QuickAccessStandardCommands.Redo), Text = "Redo" });
         }
@@ -271,9 +307,11 @@ namespace Autodesk.Windows.ToolBars
                 Items.Add(item);
         }
 
+        /// <summary>Takes the item off the toolbar and forgets whichever standard command it stands for.</summary>
         public void RemoveStandardItem(RibbonItem item)
         {
-            mStandard.Remove(StandardCommandOf(item));
+            foreach (QuickAccessStandardCommands cmd in mStandard.Where(p => p.Value == item).Select(p => p.Key).ToList())
+                mStandard.Remove(cmd);
             Items.Remove(item);
         }
 

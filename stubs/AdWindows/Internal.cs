@@ -172,14 +172,15 @@ namespace Autodesk.Internal.Windows
         protected virtual void Contract() { }
     }
 
-    /// <summary>Lists the hidden dialogs of an application; Save forgets those unchecked.</summary>
-    public class HideableDialogSettingsControl : Control
+    /// <summary>Shows the list of the hidden dialogs of an application; Save forgets those unchecked.</summary>
+    public class HideableDialogSettingsControl : ContentControl
     {
         public string DefaultApplication { get; set; }
         public ListBox List { get; } = new ListBox { SelectionMode = SelectionMode.Multiple };
 
         public HideableDialogSettingsControl()
         {
+            Content = List;
             foreach (string id in TaskDialog.HideableDialogSettingsDictionary.Keys)
                 List.SelectedItems.Add(List.Items[List.Items.Add(id)]);
         }

@@ -12,7 +12,21 @@ using Autodesk.Internal.Windows;
 
 namespace Autodesk.Windows
 {
-    public class RibbonTabCollection : ObservableCollection<RibbonTab> { }
+    public class RibbonTabCollection : ObservableCollection<RibbonTab>
+    {
+        protected override void InsertItem(int index, RibbonTab item)
+        {
+            item.Owner = this;
+            base.InsertItem(index, item);
+        }
+
+        protected override void SetItem(int index, RibbonTab item)
+        {
+            item.Owner = this;
+            base.SetItem(index, item);
+        }
+    }
+
     public class RibbonPanelCollection : ObservableCollection<RibbonPanel> { }
 
     [ContentProperty("Panels")]
@@ -22,7 +36,22 @@ namespace Autodesk.Windows
         public string Title { get; set; }
         public bool IsContextualTab { get; set; }
         public bool IsVisible { get; set; } = true;
-        public bool IsActive { get; set; }
+        bool mbIsActive;
+        internal RibbonTabCollection Owner { get; set; }
+
+        /// <summary>One tab of a ribbon is active: making this one active clears the others.</summary>
+        public bool IsActive
+        {
+            get { return mbIsActive; }
+            set
+            {
+                if (value && Owner != null)
+                    foreach (RibbonTab tab in Owner)
+                        tab.mbIsActive = false;
+                mbIsActive = value;
+            }
+        }
+
         public bool IsPanelEnabled { get; set; } = true;
         public RibbonPanelCollection Panels { get; } = new RibbonPanelCollection();
     }
@@ -66,9 +95,11 @@ namespace Autodesk.Windows
 
         public event EventHandler<RibbonContextMenuEventArgs> ContextMenuOpened;
 
+        /// <summary>The first ribbon made is the application's ribbon.</summary>
         public RibbonControl()
         {
-            ComponentManager.Ribbon = this;
+            if (ComponentManager.Ribbon == null)
+                ComponentManager.Ribbon = this;
         }
 
         public RibbonTab FindTab(string id)

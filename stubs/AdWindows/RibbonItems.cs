@@ -54,7 +54,7 @@ namespace Autodesk.Windows
             set { mToolTip = value; NotifyPropertyChanged("ToolTip"); }
         }
 
-        public bool IsEnabled
+        public virtual bool IsEnabled
         {
             get { return mbIsEnabled; }
             set { if (mbIsEnabled != value) { mbIsEnabled = value; NotifyPropertyChanged("IsEnabled"); } }

@@ -1,9 +1,13 @@
-// Stand-in for the ribbon framework (AdWindows): task dialogs. A dialog is shown with the plainest
-// WPF call, a message box; a hideable dialog that the user chose to hide answers its remembered result.
+// Stand-in for the ribbon framework (AdWindows): task dialogs. A dialog is shown in a plain WPF window
+// with its buttons; a hideable dialog that the user chose to hide answers its remembered result.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Interop;
 using System.Xml.Linq;
 
 namespace Autodesk.Windows
@@ -108,17 +112,81 @@ namespace Autodesk.Windows
                 button.ButtonText = fill(button.ButtonText);
         }
 
-        /// <summary>The id of the button chosen: 1 for OK, 2 for Cancel, or the default button.</summary>
+        static readonly KeyValuePair<TaskDialogCommonButtons, int>[] sCommonButtonIds = {
+            new KeyValuePair<TaskDialogCommonButtons, int>(TaskDialogCommonButtons.Ok, 1),
+            new KeyValuePair<TaskDialogCommonButtons, int>(TaskDialogCommonButtons.Yes, 6),
+            new KeyValuePair<TaskDialogCommonButtons, int>(TaskDialogCommonButtons.No, 7),
+            new KeyValuePair<TaskDialogCommonButtons, int>(TaskDialogCommonButtons.Retry, 4),
+            new KeyValuePair<TaskDialogCommonButtons, int>(TaskDialogCommonButtons.Cancel, 2),
+            new KeyValuePair<TaskDialogCommonButtons, int>(TaskDialogCommonButtons.Close, 8) };
+
+        /// <summary>
+        /// Shows the dialog in a plain window and returns the id of the button clicked (2 when it is
+        /// closed without one). A checked verification box hides a dialog with an Id from then on.
+        /// </summary>
         public int Show(IntPtr owner)
         {
             int result;
             if (!string.IsNullOrEmpty(Id) && HideableDialogSettingsDictionary.TryGetValue(Id, out result))
                 return result;
-            string text = string.Join("\n\n", new[] { MainInstruction, ContentText }
-                .Concat(Buttons.Select(b => b.ButtonId + ": " + b.ButtonText)).Where(s => !string.IsNullOrEmpty(s)));
-            bool bCancel = AllowDialogCancellation || (CommonButtons & TaskDialogCommonButtons.Cancel) != 0;
-            MessageBoxResult answer = MessageBox.Show(text, WindowTitle, bCancel ? MessageBoxButton.OKCancel : MessageBoxButton.OK);
-            return answer == MessageBoxResult.Cancel ? 2 : DefaultButton != 0 ? DefaultButton : 1;
+            result = 2;
+            var window = new Window { Title = WindowTitle, SizeToContent = SizeToContent.WidthAndHeight,
+                ResizeMode = ResizeMode.NoResize, WindowStartupLocation = WindowStartupLocation.CenterOwner };
+            new WindowInteropHelper(window).Owner = owner;
+            var panel = new StackPanel { Margin = new Thickness(12), MaxWidth = WidthInXP > 0 ? WidthInXP : 500 };
+            window.Content = panel;
+            if (!string.IsNullOrEmpty(MainInstruction))
+                panel.Children.Add(new TextBlock { Text = MainInstruction, FontWeight = FontWeights.Bold, TextWrapping = TextWrapping.Wrap });
+            if (!string.IsNullOrEmpty(ContentText))
+                panel.Children.Add(ContentBlock());
+            var verification = new CheckBox { Content = VerificationText, Margin = new Thickness(0, 8, 0, 0) };
+            if (!string.IsNullOrEmpty(VerificationText))
+                panel.Children.Add(verification);
+            var buttons = new WrapPanel { HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 8, 0, 0) };
+            panel.Children.Add(buttons);
+            var choices = Buttons.Select(b => new KeyValuePair<int, string>(b.ButtonId, b.ButtonText)).Concat(sCommonButtonIds
+                .Where(c => (CommonButtons & c.Key) != 0).Select(c => new KeyValuePair<int, string>(c.Value, c.Key.ToString())));
+            foreach (KeyValuePair<int, string> choice in choices)
+            {
+                int id = choice.Key;
+                var button = new Button { Content = choice.Value, MinWidth = 75, Margin = new Thickness(4, 0, 0, 0),
+                    IsDefault = id == DefaultButton, IsCancel = id == 2 };
+                button.Click += (sender, e) =>
+                {
+                    result = id;
+                    if (verification.IsChecked == true && !string.IsNullOrEmpty(Id))
+                        HideableDialogSettingsDictionary[Id] = id;
+                    window.Close();
+                };
+                if (id == DefaultButton)
+                    window.Loaded += (sender, e) => button.Focus();
+                buttons.Children.Add(button);
+            }
+            window.ShowDialog();
+            return result;
+        }
+
+        /// <summary>The content text; with EnableHyperlinks each &lt;A HREF="x"&gt;text&lt;/A&gt; is a link that the callback hears of.</summary>
+        TextBlock ContentBlock()
+        {
+            var block = new TextBlock { TextWrapping = TextWrapping.Wrap, Margin = new Thickness(0, 8, 0, 0) };
+            string[] parts = EnableHyperlinks ? Regex.Split(ContentText, "<A\\s+HREF=\"([^\"]*)\">(.*?)</A>", RegexOptions.IgnoreCase)
+                : new[] { ContentText };
+            for (int i = 0; i < parts.Length; i += 3)
+            {
+                block.Inlines.Add(new Run(parts[i]));
+                if (i + 2 >= parts.Length)
+                    break;
+                string target = parts[i + 1];
+                var link = new Hyperlink(new Run(parts[i + 2]));
+                link.Click += (sender, e) =>
+                {
+                    if (Callback != null)
+                        Callback(new ActiveTaskDialog(), new TaskDialogCallbackArgs { Notification = TaskDialogNotification.HyperlinkClicked, Hyperlink = target }, CallbackData);
+                };
+                block.Inlines.Add(link);
+            }
+            return block;
         }
     }
 }
