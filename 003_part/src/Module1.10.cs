@@ -58,6 +58,14 @@ internal partial class Module1
     public static extern unsafe void ShowRibbonContextHelp(ARibbonMessagesInterface* p0, short p1);
 
     /// <summary>
+    /// Gives the window the keyboard focus; returns the window that had it.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("user32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    public static extern unsafe WindowHandle* SetFocus(WindowHandle* p0);
+
+    /// <summary>
     /// CWnd::Default: passes the message being handled on to the window's default procedure and
     /// returns its result.
     /// </summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using Autodesk.Windows;
@@ -226,15 +225,26 @@ internal unsafe partial class Module1
     internal static unsafe bool RemoveHostItems(StatusBarSourceHandle* section, string tag)
     {
         StatusBarSource source = GetStatusBarSource(section);
-        RibbonItem[] items = source.Items.Where(item => tag.Equals(item.Tag)).ToArray();
-        foreach (RibbonItem item in items)
-            source.Items.Remove(item);
-        return items.Length > 0;
+        bool removed = false;
+        for (int i = source.Items.Count - 1; i >= 0; i--)
+        {
+            if (tag.Equals(source.Items[i].Tag))
+            {
+                source.Items.RemoveAt(i);
+                removed = true;
+            }
+        }
+        return removed;
     }
 
     internal static unsafe bool AreHostItemsDefined(StatusBarSourceHandle* section, string tag)
     {
-        return GetStatusBarSource(section).Items.Any(item => tag.Equals(item.Tag));
+        foreach (RibbonItem item in GetStatusBarSource(section).Items)
+        {
+            if (tag.Equals(item.Tag))
+                return true;
+        }
+        return false;
     }
 
     internal static unsafe bool AddPaneItemImpl(CApplicationStatusBarImp* impl, string itemId)
@@ -405,13 +415,13 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The main window of the current thread, at offset 28 of its CWinThread; null before the
-    /// thread has one.
+    /// The main window of the current thread, at offset 32 of its CWinThread (its first member
+    /// after CCmdTarget); null before the thread has one.
     /// </summary>
     internal static unsafe CWnd* AfxGetMainWnd()
     {
         CWinThread* thread = AfxGetThread();
-        return thread == null ? null : *(CWnd**)((byte*)thread + 28);
+        return thread == null ? null : *(CWnd**)((byte*)thread + 32);
     }
 
     /// <summary>

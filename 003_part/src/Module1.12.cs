@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows;
 using System.Windows.Interop;
 using Autodesk.Windows;
@@ -9,7 +8,7 @@ using CyroVia;
 /// <summary>
 /// The ribbon bar's creation, layout and state, and the quick-access toolbar's operations. The
 /// ribbon bar's implementation holds its CRibbonControlBar at 0, the RibbonHwndSource slot at 4,
-/// the CyroViaControl slot at 8, the dock state at 12, the docked height at 16 (0 while hidden),
+/// the CyroViaControl slot at 8, the dock state at 12, the docked thickness at 16 (0 while hidden),
 /// the host services at 20 and their managed wrapper's slot at 24, the floating size at 44 and 48
 /// and the screen DPI at 60 and 64.
 /// </summary>
@@ -105,21 +104,30 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Called when the ribbon's height changes: the new height, in pixels, becomes the docked
-    /// height and the frame lays its bars out again.
+    /// Called when the ribbon's size changes: its thickness across the dock in pixels (its width
+    /// when docked left or right, else its height) becomes the docked size and the frame lays its
+    /// bars out again.
     /// </summary>
     internal static unsafe void RelayoutRibbonControlBar(CRibbonControlBarImp* b)
     {
         if (GetRibbonControl((RibbonControlHandle*)((byte*)b + 8)) == null)
             return;
-        double height = GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).ActualHeight;
-        *(int*)((byte*)b + 16) = (int)Math.Ceiling(height * *(int*)((byte*)b + 64) / 96.0);
+        if (*(uint*)((byte*)b + 12) == DockBarLeft || *(uint*)((byte*)b + 12) == DockBarRight)
+        {
+            double width = GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).ActualWidth;
+            *(int*)((byte*)b + 16) = (int)Math.Ceiling(width * *(int*)((byte*)b + 60) / 96.0);
+        }
+        else
+        {
+            double height = GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).ActualHeight;
+            *(int*)((byte*)b + 16) = (int)Math.Ceiling(height * *(int*)((byte*)b + 64) / 96.0);
+        }
         UpdateControlBar((CControlBar*)*(CRibbonControlBar**)b);
     }
 
     /// <summary>
     /// The docked size: the full length along the side it is docked to when stretched, and the
-    /// ribbon's height across it.
+    /// ribbon's thickness across it.
     /// </summary>
     internal static unsafe CSize* ResolveDockedSize(CRibbonControlBarImp* b, CSize* e, int bStretch, int bHorz)
     {
@@ -194,8 +202,19 @@ internal unsafe partial class Module1
             ApplyContextualTabFile(b, pszFile);
             return true;
         }
-        catch (Exception e) when (e is System.IO.IOException || e is System.Xml.XmlException
-                                  || e is System.Windows.Markup.XamlParseException || e is InvalidOperationException)
+        catch (System.IO.IOException)
+        {
+            return false;
+        }
+        catch (System.Xml.XmlException)
+        {
+            return false;
+        }
+        catch (System.Windows.Markup.XamlParseException)
+        {
+            return false;
+        }
+        catch (InvalidOperationException)
         {
             return false;
         }
@@ -258,14 +277,18 @@ internal unsafe partial class Module1
     internal static unsafe void ResetQat(CQuickAccessToolBarImp* implementation)
     {
         QuickAccessToolBarSource qat = ComponentManager.QuickAccessToolBar;
-        RibbonItem[] standard = new[] { QuickAccessStandardCommands.NewDrawing, QuickAccessStandardCommands.OpenDrawing,
-                QuickAccessStandardCommands.Save, QuickAccessStandardCommands.Print, QuickAccessStandardCommands.SaveAs,
-                QuickAccessStandardCommands.Undo, QuickAccessStandardCommands.Redo }
-            .Where(cmd => cmd >= QuickAccessStandardCommands.Undo || (qat.DefaultCommands & cmd) == cmd)
-            .Select(cmd => qat.FindStandardCommand(cmd)).Where(item => item != null).ToArray();
+        QuickAccessStandardCommands[] commands = new QuickAccessStandardCommands[] { QuickAccessStandardCommands.NewDrawing,
+                QuickAccessStandardCommands.OpenDrawing, QuickAccessStandardCommands.Save, QuickAccessStandardCommands.Print,
+                QuickAccessStandardCommands.SaveAs, QuickAccessStandardCommands.Undo, QuickAccessStandardCommands.Redo };
         qat.Items.Clear();
-        foreach (RibbonItem item in standard)
-            qat.Items.Add(item);
+        foreach (QuickAccessStandardCommands cmd in commands)
+        {
+            if (cmd < QuickAccessStandardCommands.Undo && (qat.DefaultCommands & cmd) != cmd)
+                continue;
+            RibbonItem item = qat.FindStandardCommand(cmd);
+            if (item != null)
+                qat.Items.Add(item);
+        }
     }
 
     private static bool mbQatButtonsHooked;
@@ -341,9 +364,15 @@ internal unsafe partial class Module1
 
     internal static unsafe void RemoveQatSeparator(CQuickAccessToolBarImp* implementation)
     {
-        RibbonItem separator = ComponentManager.QuickAccessToolBar.Items.LastOrDefault(item => item is RibbonSeparator);
-        if (separator != null)
-            ComponentManager.QuickAccessToolBar.Items.Remove(separator);
+        RibbonItemCollection items = ComponentManager.QuickAccessToolBar.Items;
+        for (int i = items.Count - 1; i >= 0; i--)
+        {
+            if (items[i] is RibbonSeparator)
+            {
+                items.RemoveAt(i);
+                return;
+            }
+        }
     }
 
     /// <summary>

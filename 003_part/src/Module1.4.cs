@@ -292,7 +292,7 @@ internal unsafe partial class Module1
     internal static unsafe void AddMiddleAppStatusButton(CApplicationStatusBarImp* b)
     {
         SetRibbonButton(&b->Fields.MiddleButton, new RibbonButton());
-        ReadRibbonButton(&b->Fields.MiddleButton).Id = "ID_MIDDLE_RibbonButton";
+        ReadRibbonButton(&b->Fields.MiddleButton).Id = "ID_Middle_RibbonButton";
         ReadRibbonButton(&b->Fields.MiddleButton).Text = "MiddleAppStatusButton";
         ReadRibbonButton(&b->Fields.MiddleButton).Image = (ImageSource)CyroViaManager.Resources["EraseImage_Janus"];
         ReadStatusBarSource(&b->Fields.MiddleStatusBarSource).Items.Add(GetRibbonButton(&b->Fields.MiddleButton));

@@ -578,7 +578,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void OnSpinnerKillFocus(CHwndSpinner* spinner, CWnd* pOldWnd)
 	{
-		DefaultWindowProc((CWnd*)((byte*)spinner + 84));
+		SetFocus(*(WindowHandle**)((byte*)spinner + 84 + 32));
 		SelectEditText((CEdit*)((byte*)spinner + 84), 0, -1, 0);
 	}
 

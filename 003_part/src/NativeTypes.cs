@@ -178,7 +178,7 @@ internal struct CHostApplicationServices
 /// <summary>
 /// The host's native spinner: an edit and its buddy spin button.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 176)]
+[StructLayout(LayoutKind.Sequential, Size = 208)]
 internal struct CHwndSpinner
 {
 }
@@ -290,7 +290,7 @@ internal struct CSpinButtonCtrl
 /// <summary>
 /// Native CWinThread, used by pointer.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 8)]
+[StructLayout(LayoutKind.Sequential, Size = 36)]
 internal struct CWinThread
 {
 }
@@ -427,7 +427,7 @@ internal struct NativeWindow
 /// <summary>
 /// Native PointerArrayHolder, used by pointer.
 /// </summary>
-[StructLayout(LayoutKind.Sequential, Size = 8)]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
 internal struct PointerArrayHolder
 {
 }
