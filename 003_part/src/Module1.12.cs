@@ -112,16 +112,15 @@ internal unsafe partial class Module1
     {
         if (GetRibbonControl((RibbonControlHandle*)((byte*)b + 8)) == null)
             return;
+        CyroViaControl ribbon = GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8));
+        double thickness = ribbon.ActualHeight;
+        int dpiOffset = 64;
         if (*(uint*)((byte*)b + 12) == DockBarLeft || *(uint*)((byte*)b + 12) == DockBarRight)
         {
-            double width = GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).ActualWidth;
-            *(int*)((byte*)b + 16) = (int)Math.Ceiling(width * *(int*)((byte*)b + 60) / 96.0);
+            thickness = ribbon.ActualWidth;
+            dpiOffset = 60;
         }
-        else
-        {
-            double height = GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).ActualHeight;
-            *(int*)((byte*)b + 16) = (int)Math.Ceiling(height * *(int*)((byte*)b + 64) / 96.0);
-        }
+        *(int*)((byte*)b + 16) = (int)Math.Ceiling(thickness * *(int*)((byte*)b + dpiOffset) / 96.0);
         UpdateControlBar((CControlBar*)*(CRibbonControlBar**)b);
     }
 

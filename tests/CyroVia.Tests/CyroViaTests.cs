@@ -141,11 +141,13 @@ namespace CyroVia.Tests
         [Fact]
         public void BuiltResources_AreUnderThePathsTheCodeLoads()
         {
-            Assert.Contains("themes/generic.baml", BuiltResources("CyroVia"));
-            Assert.Contains("resources/taskdialogs.baml", BuiltResources("CyroVia"));
+            string[] cyroVia = BuiltResources("CyroVia");
+            Assert.Contains("themes/generic.baml", cyroVia);
+            Assert.Contains("resources/taskdialogs.baml", cyroVia);
             Assert.Contains("resources/resource.baml", BuiltResources("Janusribbon"));
-            Assert.Contains("resources/images/ribbon/start.ico", BuiltResources("JanusResources"));
-            Assert.Contains("resources/images/ribbon/showrenderwindow.ico", BuiltResources("JanusResources"));
+            string[] images = BuiltResources("JanusResources");
+            Assert.Contains("resources/images/ribbon/start.ico", images);
+            Assert.Contains("resources/images/ribbon/showrenderwindow.ico", images);
         }
     }
 }
