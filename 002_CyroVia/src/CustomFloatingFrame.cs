@@ -103,6 +103,10 @@ namespace CyroVia
         {
             if (ContextMenu != null)
                 ContextMenu.Items.Clear();
+            // The menu items are shared resources: their handlers would keep this frame alive
+            // and act on it after it is closed.
+            ((MenuItem)Module.Resources["CloseFrameMenuItem"]).Click -= new RoutedEventHandler(CloseFrameMenuItem_Click);
+            mAutoCollapseMenuItem.Click -= new RoutedEventHandler(AutoCollapseMenuItem_Click);
             // Clearout Content, the resource content will be disposed correctly.
             Content = null;
         }

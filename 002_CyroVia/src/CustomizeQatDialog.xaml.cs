@@ -28,7 +28,7 @@ namespace CyroVia
         {
             WindowInteropHelper helper = new WindowInteropHelper(this);
             helper.Owner = hParentWindow;
-            SetParent(helper.Handle, hParentWindow);
+            SetParent(helper.EnsureHandle(), hParentWindow);
         }
 
         // this is the interesting line to change dialog's parent

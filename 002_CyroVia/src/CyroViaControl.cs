@@ -93,6 +93,9 @@ namespace CyroVia
                     {
                         foreach (RibbonTab tmpTab in mContextualTabs)
                         {
+                            // Tabs added by an earlier call are still on the ribbon unless a Load
+                            // cleared them; only those missing are added again.
+                            if (this.Tabs.Contains(tmpTab)) continue;
                             tmpTab.IsContextualTab = true;
                             tmpTab.IsVisible = false;
                             this.Tabs.Add(tmpTab);
@@ -166,12 +169,15 @@ namespace CyroVia
             object root = null;
             try
             {
-                XmlTextReader stream = new XmlTextReader(sFile);
-                // DTD processing is prohibited, so a file containing a DTD fails to load instead
-                // of expanding its entities.
-                stream.DtdProcessing = DtdProcessing.Prohibit;
-                root = System.Windows.Markup.XamlReader.Load(stream);
-                stream.Close();
+                // The reader is closed also when the file fails to parse.
+                using (XmlTextReader stream = new XmlTextReader(sFile))
+                {
+                    // DTD processing is prohibited, so a file containing a DTD fails to load
+                    // instead of expanding its entities.
+                    stream.DtdProcessing = DtdProcessing.Prohibit;
+                    root = System.Windows.Markup.XamlReader.Load(stream);
+                    stream.Close();
+                }
             }
             catch (Exception )
             {
@@ -260,12 +266,15 @@ namespace CyroVia
                 xwSettings.IndentChars = new string(' ', 4);
                 // FileMode.Create truncates an existing file. Errors from creating the file or
                 // writing the tabs are shown in a message box instead of being thrown.
-                var stream = new FileStream(sFile, System.IO.FileMode.Create);
-                XmlWriter xw = XmlWriter.Create(stream, xwSettings);
-                System.Windows.Markup.XamlWriter.Save(this.Tabs, xw);
-                // The XmlWriter is not flushed before the stream closes, so XamlWriter.Save must
-                // finish writing through xw.
-                stream.Close();
+                // The stream is closed also when writing the tabs fails.
+                using (var stream = new FileStream(sFile, System.IO.FileMode.Create))
+                {
+                    XmlWriter xw = XmlWriter.Create(stream, xwSettings);
+                    System.Windows.Markup.XamlWriter.Save(this.Tabs, xw);
+                    // The XmlWriter is not flushed before the stream closes, so XamlWriter.Save
+                    // must finish writing through xw.
+                    stream.Close();
+                }
             }
             catch (ArgumentNullException exception)
             {

@@ -279,9 +279,9 @@ namespace CyroVia
                     toolTip.Title = "Dynamic ToolTip";
                     toolTip.Content = "This tooltip is a sample of RibbonToolTip dynamically created in code in ComponentManager.ToolTipOpened event handler.";
 
-                    // The image is optional; the tooltip is still shown when the file does not
-                    // exist.
-                    string imagePath = System.IO.Path.Combine(JanusUtil.SupportDirectory, @"ToolTip\Images\tooltips-rectangle_01.gif");
+                    // The image is optional; the tooltip is still shown when SupportDirectory is
+                    // not set or the file does not exist.
+                    string imagePath = String.IsNullOrEmpty(JanusUtil.SupportDirectory) ? null : System.IO.Path.Combine(JanusUtil.SupportDirectory, @"ToolTip\Images\tooltips-rectangle_01.gif");
                     if (System.IO.File.Exists(imagePath))
                         toolTip.Image = new System.Windows.Media.Imaging.BitmapImage(new Uri(imagePath));
                     args.Item.ToolTip = toolTip;
@@ -290,7 +290,8 @@ namespace CyroVia
                 #endregion
 
                 #region Dynamic Uri with Key tooltip
-                if (args.Item.Id == "Id_DynamicUriToolTip" && args.IsFirstTime)
+                // As in Initialize, an absolute Uri is only built when SupportDirectory is set.
+                if (args.Item.Id == "Id_DynamicUriToolTip" && args.IsFirstTime && !String.IsNullOrEmpty(JanusUtil.SupportDirectory))
                 {
                     // Point the tooltip at a keyed entry in the additional tooltips xaml file.
                     string tooltip = System.IO.Path.Combine(JanusUtil.SupportDirectory, @"ToolTip\AdditionalToolTips.xaml");

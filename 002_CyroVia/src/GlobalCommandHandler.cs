@@ -100,8 +100,8 @@ namespace CyroVia
             }
             JanusUtil.ShowMessage(string.Format("Global command handler invoked for the following item:\n\n{0}", message), "Janus Command Handler");
 
-            // Don't forget to uncheck it.
-            if (commandItem != null)
+            // Don't forget to uncheck it; a check box keeps the state the user gave it.
+            if (commandItem != null && !commandItem.IsCheckable)
                 commandItem.IsActive = false;
         }
 

@@ -181,14 +181,15 @@ namespace CyroVia
             object objectContent = null;
             try
             {
-                XmlTextReader xmlReader = new XmlTextReader(sFile);
-                // With no resolver, external DTDs and entities are not fetched while the file is
-                // read.
-                xmlReader.XmlResolver = null;
-                objectContent = System.Windows.Markup.XamlReader.Load(xmlReader);
-                // Close is skipped if Load throws; the reader is then left for the garbage
-                // collector.
-                xmlReader.Close();
+                // The reader is closed also when loading throws.
+                using (XmlTextReader xmlReader = new XmlTextReader(sFile))
+                {
+                    // With no resolver, external DTDs and entities are not fetched while the file
+                    // is read.
+                    xmlReader.XmlResolver = null;
+                    objectContent = System.Windows.Markup.XamlReader.Load(xmlReader);
+                    xmlReader.Close();
+                }
             }
             catch (Exception ex)
             {

@@ -323,7 +323,8 @@ internal partial class Module1
     /// <summary>
     /// Searches only the top-level items of one source. Items nested inside the split button, the
     /// menu, the checklist or the combo are never found. Ids are compared case-insensitively with
-    /// the current culture, so "id_menubutton" matches "ID_MenuButton". The first match wins, and
+    /// the invariant culture, so "ID_MIDDLE_RibbonButton" matches "ID_Middle_RibbonButton" also
+    /// where the current culture is Turkish. The first match wins, and
     /// null is returned when there is no match or the source is empty. The source must not be null.
     /// </summary>
     internal static unsafe RibbonItem CApplicationStatusBar_FindItem(CApplicationStatusBarImp* b, string itemId, ToolBarSource source)
@@ -335,7 +336,7 @@ internal partial class Module1
 		while (items.MoveNext())
 		{
 			item = items.Current;
-			if (string.Compare(itemId, item.Id, ignoreCase: true, System.Globalization.CultureInfo.CurrentCulture) == 0)
+			if (string.Compare(itemId, item.Id, ignoreCase: true, System.Globalization.CultureInfo.InvariantCulture) == 0)
 			{
 				return item;
 			}

@@ -573,8 +573,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Clears the selection when focus leaves. The -1 end and bNoScroll = 0 also send the scroll
-	/// message.
+	/// Gives the edit the keyboard focus and selects all its text (0 to -1); bNoScroll = 0 also
+	/// sends the scroll message.
 	/// </summary>
 	internal unsafe static void OnSpinnerKillFocus(CHwndSpinner* spinner, CWnd* pOldWnd)
 	{

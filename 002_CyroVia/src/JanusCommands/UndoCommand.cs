@@ -246,11 +246,10 @@ namespace JanusCommands
 			// InvalidCastException otherwise.
 			QuickAccessToolBarSource qat = Convert(parameter);
 
-			ExecuteCommand(qat);
-
-			// The command goes on the undo stack even if ExecuteCommand returned false, and any
-			// new execution clears the redo history.
-			AddToUndoStack(qat, true);
+			// Only a command that ExecuteCommand reports as done goes on the undo stack, and its
+			// execution clears the redo history.
+			if (ExecuteCommand(qat))
+				AddToUndoStack(qat, true);
 		}
 
 		/// <summary>
