@@ -20,10 +20,10 @@ using NurbsLib;
 namespace ZaldaRel
 {
     public partial class AddIn :
-        IExtensibility, //Execute: extension loading and unloading 
-        IRibbonExtensibility, //Execute: call custom UI XML
-        ICommandExtensibility, //Execute: call API
-        _IApplicationEvents, //Execute: listen to FEMPro events
+        IExtensibility, //extension loading and unloading
+        IRibbonExtensibility, //custom UI XML
+        ICommandExtensibility, //commands through the API
+        _IApplicationEvents, //FEMPro events
         IDisposable
     {
 
@@ -132,7 +132,7 @@ namespace ZaldaRel
             oCPContainer.FindConnectionPoint(ref oGUID, out oConnectionPoint);
 
             // Advise the Femap app that we want to receive the event notifications.
-            oConnectionPoint.Advise((object)this, out m_nFemproCookie);
+            oConnectionPoint.Advise(this, out m_nFemproCookie);
 
             //remember the application instance
             m_oFempro = oFempro;
@@ -240,7 +240,7 @@ namespace ZaldaRel
 
         #endregion
 
-        #region Loop Geometry Healing
+        #region Geometry Transfer
 
         public void DalnobexMesh_Updating(object sender, EventArgs e)
         {
@@ -253,7 +253,6 @@ namespace ZaldaRel
         //main functionality to transfer geometry to FEMPro
         public void DalnobexMesh_Executing(object sender, EventArgs e)
         {
-            bool bSilent = true;
             //see if it's transferred from FEMPro
             Command cmd = sender as Command;
             // Tag is non-null only when the command was started with arguments from the meshing
@@ -290,9 +289,8 @@ namespace ZaldaRel
                 string sFempro = args[1];
                 string sSilent = args[2];
                 bool bSuppressUI = false;
-                // This compares against bSilent, which is always true, so the UI is suppressed
-                // only when the argument is exactly "true" in lowercase.
-                if (sSilent.Equals("true") == bSilent)
+                // The UI is suppressed only when the argument is exactly "true" in lowercase.
+                if (sSilent.Equals("true"))
                     bSuppressUI = true;
 
                 // Only the first window returned by Document.Open is used. If none open, a null
@@ -381,11 +379,11 @@ namespace ZaldaRel
             //process child components of this component
             foreach (IComponent component in part.Components)
             {
-                Moniker<IComponent> m1 = component.Moniker;
+                Moniker<IComponent> monikerComponent = component.Moniker;
                 // The prefix grows with each level of nesting. Parts without design bodies still
                 // have their children visited, so bodies deep inside empty assemblies are still
                 // gathered.
-                GatherParts(component.Content, allParts, matrix, sCompIDPrefix + m1);
+                GatherParts(component.Content, allParts, matrix, sCompIDPrefix + monikerComponent);
             }
         }
 
@@ -409,13 +407,13 @@ namespace ZaldaRel
             //process the body
             NurbsInterop.BeginBody((ITSLibBuilder*)iBuilder);
 
-            ICollection<DesignFace> shitFaces = slBody.Faces;
+            ICollection<DesignFace> faces = slBody.Faces;
             IEnumerator<DesignFace> e = null;
             DesignFace face = null;
 
             try
             {
-                e = shitFaces.GetEnumerator();
+                e = faces.GetEnumerator();
 
                 while (e.MoveNext())
                 {
