@@ -300,7 +300,7 @@ namespace CyroVia
 
         #endregion
 
-        #region Private funcitons
+        #region Private functions
         /// <summary>
         /// Shared menu items from Module.Resources can be in only one ContextMenu at a time. Each
         /// is moved out of its previous menu into this one. The Click handler is attached only the

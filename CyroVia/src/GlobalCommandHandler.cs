@@ -70,12 +70,12 @@ namespace CyroVia
                 {
                     // we didn't handle the command so put up a message box showing the item's properties.
 
-                    SearchResult item1 = (SearchResult)parameter;
+                    SearchResult searchResult = (SearchResult)parameter;
                     properties.Add(FormatPropertyValue("Type\t", parameter.GetType().FullName));
-                    properties.Add(FormatPropertyValue("Id\t", item1.Id));
-                    properties.Add(FormatPropertyValue("Text\t", item1.Text));
-                    properties.Add(FormatPropertyValue("Name\t", item1.Name));
-                    properties.Add(FormatPropertyValue("Tag\t", (item1.Tag != null) ? item1.Tag.ToString() : null));
+                    properties.Add(FormatPropertyValue("Id\t", searchResult.Id));
+                    properties.Add(FormatPropertyValue("Text\t", searchResult.Text));
+                    properties.Add(FormatPropertyValue("Name\t", searchResult.Name));
+                    properties.Add(FormatPropertyValue("Tag\t", (searchResult.Tag != null) ? searchResult.Tag.ToString() : null));
                 }
                 else
                 {

@@ -88,8 +88,8 @@ namespace CyroVia
         // Dialog resources come from xaml.
         public static void ShowHideableDialog2(IntPtr owner)
         {
-            TaskDialog td2 = TaskDialog.CreateFromFile(new Uri("/CyroVia;component/Resources/TaskDialogs.xaml", UriKind.RelativeOrAbsolute), "UnsavedChanges");
-            int nResult = td2.Show(owner);
+            TaskDialog td = TaskDialog.CreateFromFile(new Uri("/CyroVia;component/Resources/TaskDialogs.xaml", UriKind.RelativeOrAbsolute), "UnsavedChanges");
+            int nResult = td.Show(owner);
             ShowResult(nResult);
 
         }
@@ -100,8 +100,8 @@ namespace CyroVia
             Dictionary<string, string> replacements = new Dictionary<string, string>();
             replacements.Add("ColorBookName", "PANTONE");
 
-            TaskDialog td3 = TaskDialog.CreateFromFile(new Uri("/CyroVia;component/Resources/TaskDialogs.xaml", UriKind.RelativeOrAbsolute), "MissingColorBook", replacements);
-            int nResult = td3.Show(owner);
+            TaskDialog td = TaskDialog.CreateFromFile(new Uri("/CyroVia;component/Resources/TaskDialogs.xaml", UriKind.RelativeOrAbsolute), "MissingColorBook", replacements);
+            int nResult = td.Show(owner);
             ShowResult(nResult);
         }
 

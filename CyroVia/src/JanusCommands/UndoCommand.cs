@@ -161,10 +161,10 @@ namespace JanusCommands
             }
             if (!handled)
             {
-                ObservableCollection<object> undoItems = Command.RedoItems;
-                if (undoItems.Count > 0)
+                ObservableCollection<object> redoItems = Command.RedoItems;
+                if (redoItems.Count > 0)
                 {
-                    Command commandItem = undoItems[0] as Command;
+                    Command commandItem = redoItems[0] as Command;
                     // Redo runs ExecuteCommand again and, on success, moves the command back onto
                     // the undo stack without clearing redo.
                     commandItem.Redo(qat, redoButton);

@@ -235,12 +235,12 @@ namespace QuickAccessToolBarCommands
 
         private string ExtractStringValue(XmlAttribute attr)
         {
-            string bValue = string.Empty;
+            string sValue = string.Empty;
             if (attr != null && attr.Value != null)
             {
-                bValue = attr.Value;
+                sValue = attr.Value;
             }
-            return bValue;
+            return sValue;
         }
     }
 }
