@@ -8,11 +8,11 @@ internal struct ElementRangeCopier
 {
     public static unsafe void CopyRange(ElementRangeCopier* target, ElementRangeCopier* source)
     {
-        Module1.CopyRibbonChecklistButtonHandle(target, source);
+        RibbonBridge.CopyRibbonChecklistButtonHandle(target, source);
     }
 
     public static unsafe void ClearRange(ElementRangeCopier* target)
     {
-        Module1.FreeRibbonChecklistButtonHandle(target);
+        RibbonBridge.FreeRibbonChecklistButtonHandle(target);
     }
 }

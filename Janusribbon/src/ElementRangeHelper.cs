@@ -8,11 +8,11 @@ internal struct ElementRangeHelper
 {
     public static unsafe void ConstructRange(ElementRangeHelper* target, ElementRangeHelper* source)
     {
-        Module1.CopyRibbonListButtonHandle(target, source);
+        RibbonBridge.CopyRibbonListButtonHandle(target, source);
     }
 
     public static unsafe void DestructRange(ElementRangeHelper* target)
     {
-        Module1.FreeRibbonListButtonHandle(target);
+        RibbonBridge.FreeRibbonListButtonHandle(target);
     }
 }

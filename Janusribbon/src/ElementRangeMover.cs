@@ -8,11 +8,11 @@ internal struct ElementRangeMover
 {
     public static unsafe void MoveRange(ElementRangeMover* target, ElementRangeMover* source)
     {
-        Module1.CopyRibbonMenuButtonHandle(target, source);
+        RibbonBridge.CopyRibbonMenuButtonHandle(target, source);
     }
 
     public static unsafe void DestroyRange(ElementRangeMover* target)
     {
-        Module1.FreeRibbonMenuButtonHandle(target);
+        RibbonBridge.FreeRibbonMenuButtonHandle(target);
     }
 }

@@ -19,7 +19,7 @@ public partial class RibbonEventHandler
             // Only height changes trigger a native relayout; width-only changes are ignored.
             if (e.HeightChanged)
             {
-                Module1.RelayoutRibbonControlBar(mpRibbonControlBarImp);
+                RibbonBridge.RelayoutRibbonControlBar(mpRibbonControlBarImp);
             }
         }
     }

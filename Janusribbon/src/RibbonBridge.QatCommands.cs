@@ -9,7 +9,7 @@ using QuickAccessToolBarCommands;
 /// for its item and kept in its handle slot until the host releases it; running one puts it on
 /// the undo stack, where the toolbar's undo and redo buttons find it.
 /// </summary>
-internal unsafe partial class Module1
+internal unsafe partial class RibbonBridge
 {
     /// <summary>
     /// Runs the command kept in any of the command slots on the toolbar.

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using System.Security;
 
-internal partial class Module1
+internal partial class RibbonBridge
 {
     /// <summary>
     /// The host services and ribbon message interfaces that the managed wrappers forward to. Each is

@@ -12,7 +12,7 @@ using CyroVia;
 /// the host services at 20 and their managed wrapper's slot at 24, the floating size at 44 and 48
 /// and the screen DPI at 60 and 64.
 /// </summary>
-internal unsafe partial class Module1
+internal unsafe partial class RibbonBridge
 {
     private const uint SWP_NOZORDER_NOACTIVATE = 0x14;
 

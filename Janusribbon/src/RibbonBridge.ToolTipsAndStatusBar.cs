@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-internal partial class Module1
+internal partial class RibbonBridge
 {
 #pragma warning disable CS0626
 

@@ -5,7 +5,7 @@ using CyroVia;
 using Microsoft.VisualC;
 using QuickAccessToolBarCommands;
 
-internal partial class Module1
+internal partial class RibbonBridge
 {
     /// <summary>
     /// Only a check state of exactly 1 (BST_CHECKED) counts as checked. An indeterminate state (2)

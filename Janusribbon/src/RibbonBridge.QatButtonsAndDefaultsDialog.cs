@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Media;
 
-partial class Module1
+partial class RibbonBridge
 {
     /// <summary>
     /// Keeps the checklist button in the slot at byte offset 12 of the toolbar object. The menu,

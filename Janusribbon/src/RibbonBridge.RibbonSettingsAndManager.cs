@@ -10,7 +10,7 @@ using System.Diagnostics;
 using CyroVia;
 using Autodesk.Windows;
 
-internal partial class Module1
+internal partial class RibbonBridge
 {
     /// <summary>
     /// Returns 0 when no ribbon control is attached to the handle at offset 8. Otherwise it returns

@@ -11,7 +11,7 @@ using System.Diagnostics;
 using Autodesk.Internal.InfoCenter;
 
 
-internal partial class Module1
+internal partial class RibbonBridge
 {
 internal static unsafe WindowHandle* GetInfoCenterToolBarHandle(InfoCenterHostImp* host)
 {

@@ -11,7 +11,7 @@ using Autodesk.Windows;
 using Autodesk.Windows.ToolBars;
 using CyroVia;
 
-internal unsafe partial class Module1
+internal unsafe partial class RibbonBridge
 {
     internal static unsafe bool AreStatusButtonsDefined(CApplicationStatusBarImp* b)
     {

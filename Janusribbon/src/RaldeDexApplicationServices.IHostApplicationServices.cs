@@ -10,23 +10,23 @@ partial class RaldeDexApplicationServices
     unsafe public bool HandleCommand(string id)
     {
         fixed (char* pszId = id)
-            return 0 != Module1.HandleHostCommand(mpHostApplicationServices, pszId);
+            return 0 != RibbonBridge.HandleHostCommand(mpHostApplicationServices, pszId);
     }
 
     unsafe public IntPtr CreateHwndControl(string ctrlName, IntPtr hwnd)
     {
         fixed (char* pszName = ctrlName)
-            return (IntPtr)Module1.CreateHostHwndControl(mpHostApplicationServices, pszName, (WindowHandle*)hwnd);
+            return (IntPtr)RibbonBridge.CreateHostHwndControl(mpHostApplicationServices, pszName, (WindowHandle*)hwnd);
     }
 
     unsafe public void DestroyHwndControl(IntPtr hwnd)
     {
-        Module1.DestroyHostHwndControl(mpHostApplicationServices, (WindowHandle*)hwnd);
+        RibbonBridge.DestroyHostHwndControl(mpHostApplicationServices, (WindowHandle*)hwnd);
     }
 
     unsafe public RibbonDock RibbonLocation
     {
-        get { return (RibbonDock)Module1.GetHostRibbonLocation(mpHostApplicationServices); }
-        set { Module1.SetHostRibbonLocation(mpHostApplicationServices, (int)value); }
+        get { return (RibbonDock)RibbonBridge.GetHostRibbonLocation(mpHostApplicationServices); }
+        set { RibbonBridge.SetHostRibbonLocation(mpHostApplicationServices, (int)value); }
     }
 }

@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-internal partial class Module1
+internal partial class RibbonBridge
 {
     /// <summary>
     /// Builds the three sections of the main status bar tray held at offset 24 of b: left (28),

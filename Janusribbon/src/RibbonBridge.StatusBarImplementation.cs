@@ -11,7 +11,7 @@ using Autodesk.Windows.ToolBars;
 /// 16 and its label at 20, the main tray at 24 with its sources at 28, 32 and 36, the named item
 /// slots from 40, the mode at 104 and the cached size at 108.
 /// </summary>
-internal unsafe partial class Module1
+internal unsafe partial class RibbonBridge
 {
     private const int WS_CHILD_VISIBLE = 0x50000000;
 

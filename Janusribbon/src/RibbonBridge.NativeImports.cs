@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using System.Security;
 
-internal partial class Module1
+internal partial class RibbonBridge
 {
     /// <summary>
     /// ThisCall entries take the native object as their first argument, StdCall entries use the

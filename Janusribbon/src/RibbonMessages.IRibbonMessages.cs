@@ -11,26 +11,26 @@ partial class RibbonMessages
         out string serialNumber, out string userDataFilePath, out string SubAwareClientInfo)
     {
         char** values = stackalloc char*[9];
-        Module1.GetRibbonProductProfile(m_message, values);
-        productHKCUPath = Module1.WcharToString(values[0]);
-        productHKLMPath = Module1.WcharToString(values[1]);
-        productNameVersion = Module1.WcharToString(values[2]);
-        productMsiGUID = Module1.WcharToString(values[3]);
-        productPath = Module1.WcharToString(values[4]);
-        locale = Module1.WcharToString(values[5]);
-        serialNumber = Module1.WcharToString(values[6]);
-        userDataFilePath = Module1.WcharToString(values[7]);
-        SubAwareClientInfo = Module1.WcharToString(values[8]);
+        RibbonBridge.GetRibbonProductProfile(m_message, values);
+        productHKCUPath = RibbonBridge.WcharToString(values[0]);
+        productHKLMPath = RibbonBridge.WcharToString(values[1]);
+        productNameVersion = RibbonBridge.WcharToString(values[2]);
+        productMsiGUID = RibbonBridge.WcharToString(values[3]);
+        productPath = RibbonBridge.WcharToString(values[4]);
+        locale = RibbonBridge.WcharToString(values[5]);
+        serialNumber = RibbonBridge.WcharToString(values[6]);
+        userDataFilePath = RibbonBridge.WcharToString(values[7]);
+        SubAwareClientInfo = RibbonBridge.WcharToString(values[8]);
     }
 
     unsafe public void LaunchSubAware(short resReqId, string CourseId, string ModuleId)
     {
         fixed (char* pszCourse = CourseId, pszModule = ModuleId)
-            Module1.LaunchRibbonSubAware(m_message, resReqId, pszCourse, pszModule);
+            RibbonBridge.LaunchRibbonSubAware(m_message, resReqId, pszCourse, pszModule);
     }
 
     unsafe public void WindowContextHtmlHelp(short HelpId)
     {
-        Module1.ShowRibbonContextHelp(m_message, HelpId);
+        RibbonBridge.ShowRibbonContextHelp(m_message, HelpId);
     }
 }

@@ -11,7 +11,7 @@ using Autodesk.Windows;
 using Autodesk.Windows.ToolBars;
 using System.Windows;
 
-internal partial class Module1
+internal partial class RibbonBridge
 {
 	[DebuggerStepThrough]
 	internal unsafe static StatusBarSourceHandle* AllocStatusBarSourceHandle(StatusBarSourceHandle* handle)
