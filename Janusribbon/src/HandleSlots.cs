@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 // Four-byte slots in native memory, each holding a GCHandle to one managed object, in the form of
-// ElementRangeCopier, ElementRangeHelper and ElementRangeMover.
+// RibbonChecklistButtonHandle, RibbonListButtonHandle and RibbonMenuButtonHandle.
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 internal struct AddItemHandleSlot

@@ -70,12 +70,12 @@ internal struct CApplicationStatusBarImp
         [FieldOffset(64)] public CommandItemSlot LeftCommandItem;
         [FieldOffset(68)] public CommandItemSlot MiddleCommandItem;
         [FieldOffset(72)] public CommandItemSlot RightCommandItem;
-        [FieldOffset(76)] public ElementRangeCopier LeftMenuItem;
-        [FieldOffset(80)] public ElementRangeCopier MiddleMenuItem;
-        [FieldOffset(84)] public ElementRangeCopier RightMenuItem;
-        [FieldOffset(88)] public ElementRangeMover LeftGalleryItem;
-        [FieldOffset(92)] public ElementRangeMover MiddleGalleryItem;
-        [FieldOffset(96)] public ElementRangeMover RightGalleryItem;
+        [FieldOffset(76)] public RibbonChecklistButtonHandle LeftMenuItem;
+        [FieldOffset(80)] public RibbonChecklistButtonHandle MiddleMenuItem;
+        [FieldOffset(84)] public RibbonChecklistButtonHandle RightMenuItem;
+        [FieldOffset(88)] public RibbonMenuButtonHandle LeftGalleryItem;
+        [FieldOffset(92)] public RibbonMenuButtonHandle MiddleGalleryItem;
+        [FieldOffset(96)] public RibbonMenuButtonHandle RightGalleryItem;
     }
 }
 
@@ -514,7 +514,7 @@ internal struct tagWINDOWPOS
 
 internal enum ThemeSetting { Dark, Light }
 
-namespace c
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// Start-up progress of the mixed-mode module's native initialization.

@@ -182,7 +182,7 @@ internal partial class RibbonBridge
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static ElementRangeCopier* AllocRibbonChecklistButtonHandle(ElementRangeCopier* handle)
+	internal unsafe static RibbonChecklistButtonHandle* AllocRibbonChecklistButtonHandle(RibbonChecklistButtonHandle* handle)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)handle = value.ToInt32();
@@ -194,7 +194,7 @@ internal partial class RibbonBridge
 	/// freed separately, and setting one later does not change the other.
 	/// </summary>
 	[SpecialName]
-	internal unsafe static ElementRangeCopier* CopyRibbonChecklistButtonHandle(ElementRangeCopier* handle, ElementRangeCopier* other)
+	internal unsafe static RibbonChecklistButtonHandle* CopyRibbonChecklistButtonHandle(RibbonChecklistButtonHandle* handle, RibbonChecklistButtonHandle* other)
 	{
 		GCHandle source = (GCHandle)new IntPtr(*(int*)other);
 		IntPtr value = (IntPtr)GCHandle.Alloc(source.Target);
@@ -203,7 +203,7 @@ internal partial class RibbonBridge
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void FreeRibbonChecklistButtonHandle(ElementRangeCopier* handle)
+	internal unsafe static void FreeRibbonChecklistButtonHandle(RibbonChecklistButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Free();
@@ -211,21 +211,21 @@ internal partial class RibbonBridge
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static ElementRangeCopier* SetRibbonChecklistButton(ElementRangeCopier* handle, RibbonChecklistButton button)
+	internal unsafe static RibbonChecklistButtonHandle* SetRibbonChecklistButton(RibbonChecklistButtonHandle* handle, RibbonChecklistButton button)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Target = button;
 		return handle;
 	}
 
-	internal unsafe static RibbonChecklistButton GetRibbonChecklistButton(ElementRangeCopier* handle)
+	internal unsafe static RibbonChecklistButton GetRibbonChecklistButton(RibbonChecklistButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		RibbonChecklistButton result = (RibbonChecklistButton)gcHandle.Target;
 		return result;
 	}
 
-	internal unsafe static RibbonChecklistButton ReadRibbonChecklistButton(ElementRangeCopier* handle)
+	internal unsafe static RibbonChecklistButton ReadRibbonChecklistButton(RibbonChecklistButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		RibbonChecklistButton result = (RibbonChecklistButton)gcHandle.Target;
@@ -233,7 +233,7 @@ internal partial class RibbonBridge
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static ElementRangeMover* AllocRibbonMenuButtonHandle(ElementRangeMover* handle)
+	internal unsafe static RibbonMenuButtonHandle* AllocRibbonMenuButtonHandle(RibbonMenuButtonHandle* handle)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(int*)handle = value.ToInt32();
@@ -241,7 +241,7 @@ internal partial class RibbonBridge
 	}
 
 	[SpecialName]
-	internal unsafe static ElementRangeMover* CopyRibbonMenuButtonHandle(ElementRangeMover* handle, ElementRangeMover* other)
+	internal unsafe static RibbonMenuButtonHandle* CopyRibbonMenuButtonHandle(RibbonMenuButtonHandle* handle, RibbonMenuButtonHandle* other)
 	{
 		GCHandle source = (GCHandle)new IntPtr(*(int*)other);
 		IntPtr value = (IntPtr)GCHandle.Alloc(source.Target);
@@ -250,7 +250,7 @@ internal partial class RibbonBridge
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void FreeRibbonMenuButtonHandle(ElementRangeMover* handle)
+	internal unsafe static void FreeRibbonMenuButtonHandle(RibbonMenuButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Free();
@@ -258,21 +258,21 @@ internal partial class RibbonBridge
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static ElementRangeMover* SetRibbonMenuButton(ElementRangeMover* handle, RibbonMenuButton button)
+	internal unsafe static RibbonMenuButtonHandle* SetRibbonMenuButton(RibbonMenuButtonHandle* handle, RibbonMenuButton button)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Target = button;
 		return handle;
 	}
 
-	internal unsafe static RibbonMenuButton GetRibbonMenuButton(ElementRangeMover* handle)
+	internal unsafe static RibbonMenuButton GetRibbonMenuButton(RibbonMenuButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		RibbonMenuButton result = (RibbonMenuButton)gcHandle.Target;
 		return result;
 	}
 
-	internal unsafe static RibbonMenuButton ReadRibbonMenuButton(ElementRangeMover* handle)
+	internal unsafe static RibbonMenuButton ReadRibbonMenuButton(RibbonMenuButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		RibbonMenuButton result = (RibbonMenuButton)gcHandle.Target;
@@ -283,7 +283,7 @@ internal partial class RibbonBridge
 	/// Unlike the other Alloc helpers, this one takes its target at allocation time. No Set helper
 	/// exists for this slot type, so the target stays fixed until the handle is freed.
 	/// </summary>
-	internal unsafe static ElementRangeHelper* AllocRibbonListButtonHandle(ElementRangeHelper* handle, RibbonListButton button)
+	internal unsafe static RibbonListButtonHandle* AllocRibbonListButtonHandle(RibbonListButtonHandle* handle, RibbonListButton button)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(button);
 		*(int*)handle = value.ToInt32();
@@ -291,7 +291,7 @@ internal partial class RibbonBridge
 	}
 
 	[SpecialName]
-	internal unsafe static ElementRangeHelper* CopyRibbonListButtonHandle(ElementRangeHelper* handle, ElementRangeHelper* other)
+	internal unsafe static RibbonListButtonHandle* CopyRibbonListButtonHandle(RibbonListButtonHandle* handle, RibbonListButtonHandle* other)
 	{
 		GCHandle source = (GCHandle)new IntPtr(*(int*)other);
 		IntPtr value = (IntPtr)GCHandle.Alloc(source.Target);
@@ -300,14 +300,14 @@ internal partial class RibbonBridge
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void FreeRibbonListButtonHandle(ElementRangeHelper* handle)
+	internal unsafe static void FreeRibbonListButtonHandle(RibbonListButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		gcHandle.Free();
 		*(int*)handle = 0;
 	}
 
-	internal unsafe static RibbonListButton GetRibbonListButton(ElementRangeHelper* handle)
+	internal unsafe static RibbonListButton GetRibbonListButton(RibbonListButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
 		RibbonListButton result = (RibbonListButton)gcHandle.Target;

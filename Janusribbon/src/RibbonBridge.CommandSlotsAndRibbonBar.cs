@@ -614,9 +614,9 @@ internal partial class RibbonBridge
         WriteContextualTabVisible((CRibbonControlBarImp*)*(int*)((nint)b + 152), id, show);
     }
 
-    internal static unsafe bool IsContextualTabVisible3(CRibbonControlBar* b, char* id)
+    internal static unsafe bool IsContextualTabVisible(CRibbonControlBar* b, char* id)
     {
-        bool result = IsContextualTabVisible2((CRibbonControlBarImp*)*(int*)((nint)b + 152), id);
+        bool result = IsContextualTabVisible((CRibbonControlBarImp*)*(int*)((nint)b + 152), id);
         return result;
     }
 
@@ -827,7 +827,7 @@ internal partial class RibbonBridge
         {
             // IsTruncated lives on the Autodesk RibbonControl, so the target is cast to that type.
             // The cast throws if the handle holds some other object.
-            result = ((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8))).IsTruncated;
+            result = GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).IsTruncated;
         }
         return result;
     }
@@ -839,7 +839,7 @@ internal partial class RibbonBridge
         }
         else
         {
-            ((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8))).IsTruncated = truncated;
+            GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).IsTruncated = truncated;
         }
     }
 
@@ -867,7 +867,7 @@ internal partial class RibbonBridge
         }
         else
         {
-            result = ((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8))).IsTabSwitchingEnabled;
+            result = GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).IsTabSwitchingEnabled;
         }
         return result;
     }
@@ -879,7 +879,7 @@ internal partial class RibbonBridge
         }
         else
         {
-            ((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8))).IsTabSwitchingEnabled = value;
+            GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).IsTabSwitchingEnabled = value;
         }
     }
 
@@ -893,7 +893,7 @@ internal partial class RibbonBridge
         }
         else
         {
-            result = ((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8))).IsPanelEnabled;
+            result = GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).IsPanelEnabled;
         }
         return result;
     }
@@ -905,7 +905,7 @@ internal partial class RibbonBridge
         }
         else
         {
-            ((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8))).IsPanelEnabled = value;
+            GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).IsPanelEnabled = value;
         }
     }
 
@@ -918,13 +918,13 @@ internal partial class RibbonBridge
         {
             result = true;
         }
-        else if ((object)((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8))).ActiveTab == null)
+        else if (GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).ActiveTab == null)
         {
             result = true;
         }
         else
         {
-            result = ((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8))).ActiveTab.IsPanelEnabled;
+            result = GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).ActiveTab.IsPanelEnabled;
         }
         return result;
     }
@@ -936,9 +936,9 @@ internal partial class RibbonBridge
         if ((object)GetRibbonControl((RibbonControlHandle*)((byte*)b + 8)) == null)
         {
         }
-        else if ((object)((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8))).ActiveTab != null)
+        else if (GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).ActiveTab != null)
         {
-            ((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8))).ActiveTab.IsPanelEnabled = value;
+            GetRibbonControlTarget((RibbonControlHandle*)((byte*)b + 8)).ActiveTab.IsPanelEnabled = value;
         }
     }
 

@@ -588,22 +588,22 @@ internal partial class RibbonBridge
     internal static int startupResult;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static c.Progress.State ProgressStateA;
+    internal static CrtImplementationDetails.Progress.State ProgressStateA;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static bool progressFlag;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static c.Progress.State ProgressStateB;
+    internal static CrtImplementationDetails.Progress.State ProgressStateB;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int progressCount;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static c.Progress.State ProgressStateC;
+    internal static CrtImplementationDetails.Progress.State ProgressStateC;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static c.Progress.State ProgressStateD;
+    internal static CrtImplementationDetails.Progress.State ProgressStateD;
 
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static uint __exit_list_size_app_domain;

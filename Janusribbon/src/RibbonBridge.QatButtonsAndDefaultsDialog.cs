@@ -15,17 +15,17 @@ partial class RibbonBridge
         Autodesk.Windows.RibbonSeparator ribbonSeparator;
         // The slot must be set before any Read call below, because every property assignment reads
         // the control back out of this slot.
-        SetRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12), new Autodesk.Windows.RibbonChecklistButton());
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Text = "Checklist Button";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Id = "ID_CHECKLIST_BUTTON1";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).IsSynchronizedWithCurrentItem = true;
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).IsSplit = false;
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Image = (ImageSource) CyroVia.CyroViaManager.Resources["PanImage_Janus"];
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).IsCheckable = true;
+        SetRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12), new Autodesk.Windows.RibbonChecklistButton());
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Text = "Checklist Button";
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Id = "ID_CHECKLIST_BUTTON1";
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).IsSynchronizedWithCurrentItem = true;
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).IsSplit = false;
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Image = (ImageSource) CyroVia.CyroViaManager.Resources["PanImage_Janus"];
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).IsCheckable = true;
         // The button is registered with the persistent source before its items are added. The
         // collection holds a reference to the same object, so the items added later still show up
         // through that reference.
-        QuickAccessToolBarCommands.QATPersistentObjectSource.Instance.Items.Add(GetRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)));
+        QuickAccessToolBarCommands.QATPersistentObjectSource.Instance.Items.Add(GetRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)));
         // Each entry gets a fresh RibbonCommandItem. Reusing one instance would add the same
         // object to Items again instead of a new entry.
         ribbonCommandItem = new Autodesk.Windows.RibbonCommandItem();
@@ -33,67 +33,67 @@ partial class RibbonBridge
         ribbonCommandItem.Id = "ID_ChecklistItem_QAT1";
         ribbonCommandItem.Text = "Extents";
         ribbonCommandItem.Description = "Zooms to display the drawing extents";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
         ribbonCommandItem = new Autodesk.Windows.RibbonCommandItem();
         ribbonCommandItem.Id = "ID_ChecklistItem_QAT2";
         ribbonCommandItem.Text = "Window";
         ribbonCommandItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["WindowImage_Janus"];
         ribbonCommandItem.Description = "Zooms to display an area specified by a rectangular window";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
         ribbonCommandItem = new Autodesk.Windows.RibbonCommandItem();
         ribbonCommandItem.Id = "ID_ChecklistItem_QAT3";
         ribbonCommandItem.Text = "Previous";
         ribbonCommandItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["PreviousImage_Janus"];
         ribbonCommandItem.Description = "Zooms to display the previous view";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
         ribbonCommandItem = new Autodesk.Windows.RibbonCommandItem();
         ribbonCommandItem.Id = "ID_ChecklistItem_QAT4";
         ribbonCommandItem.Text = "All";
         ribbonCommandItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["AllImage_Janus"];
         ribbonCommandItem.Description = "Zooms to display the drawing extents or the grid limits";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
         // Separators split the list into three groups: Extents to All, Dynamic and Scale, then In
         // to Object.
         ribbonSeparator = new Autodesk.Windows.RibbonSeparator();
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonSeparator);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonSeparator);
         ribbonCommandItem = new Autodesk.Windows.RibbonCommandItem();
         ribbonCommandItem.Id = "ID_ChecklistItem_QAT5";
         ribbonCommandItem.Text = "Dynamic";
         ribbonCommandItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["DynamicImage_Janus"];
         ribbonCommandItem.Description = "Zooms to display the generated portion of the drawing";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
         ribbonCommandItem = new Autodesk.Windows.RibbonCommandItem();
         ribbonCommandItem.Id = "ID_ChecklistItem_QAT6";
         ribbonCommandItem.Text = "Scale";
         ribbonCommandItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["ScaleImage_Janus"];
         ribbonCommandItem.Description = "Zooms the display using a specified scale factor";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
         ribbonSeparator = new Autodesk.Windows.RibbonSeparator();
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonSeparator);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonSeparator);
         ribbonCommandItem = new Autodesk.Windows.RibbonCommandItem();
         ribbonCommandItem.Id = "ID_ChecklistItem_QAT7";
         ribbonCommandItem.Text = "In";
         ribbonCommandItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["InImage_Janus"];
         ribbonCommandItem.Description = "Zooms to increase the apparent size of objects";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
         ribbonCommandItem = new Autodesk.Windows.RibbonCommandItem();
         ribbonCommandItem.Id = "ID_ChecklistItem_QAT8";
         ribbonCommandItem.Text = "Out";
         ribbonCommandItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["OutImage_Janus"];
         ribbonCommandItem.Description = "Zooms to decrease the apparent size of objects";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
         ribbonCommandItem = new Autodesk.Windows.RibbonCommandItem();
         ribbonCommandItem.Id = "ID_ChecklistItem_QAT9";
         ribbonCommandItem.Text = "Center";
         ribbonCommandItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["CenterImage_Janus"];
         ribbonCommandItem.Description = "Zooms to display a view specified by a center point and magnification or height";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
         ribbonCommandItem = new Autodesk.Windows.RibbonCommandItem();
         ribbonCommandItem.Id = "ID_ChecklistItem_QAT10";
         ribbonCommandItem.Text = "Object";
         ribbonCommandItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["ObjectImage_Janus"];
         ribbonCommandItem.Description = "Zooms to display an area specified by the extents of an object";
-        ReadRibbonChecklistButton((ElementRangeCopier*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
+        ReadRibbonChecklistButton((RibbonChecklistButtonHandle*)((byte*)b + 12)).Items.Add(ribbonCommandItem);
     }
 
     /// <summary>
@@ -111,34 +111,34 @@ partial class RibbonBridge
         ribbonMenuItem4 = null;
         Autodesk.Windows.RibbonMenuItem ribbonMenuItem5 = null;
         // The menu button lives in the slot at offset 16.
-        SetRibbonMenuButton((ElementRangeMover*)((byte*)b + 16), new Autodesk.Windows.RibbonMenuButton());
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).Text = "Menu Button";
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).Id = "ID_MENU_BUTTON1";
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).IsSynchronizedWithCurrentItem = true;
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).IsSplit = false;
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).Image = (ImageSource) CyroVia.CyroViaManager.Resources["PanImage_Janus"];
-        QuickAccessToolBarCommands.QATPersistentObjectSource.Instance.Items.Add(GetRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)));
+        SetRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16), new Autodesk.Windows.RibbonMenuButton());
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).Text = "Menu Button";
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).Id = "ID_MENU_BUTTON1";
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).IsSynchronizedWithCurrentItem = true;
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).IsSplit = false;
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).Image = (ImageSource) CyroVia.CyroViaManager.Resources["PanImage_Janus"];
+        QuickAccessToolBarCommands.QATPersistentObjectSource.Instance.Items.Add(GetRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)));
         ribbonMenuItem = new Autodesk.Windows.RibbonMenuItem();
         ribbonMenuItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["ExtentsImage_Janus"];
         ribbonMenuItem.Id = "ID_ZoomExten6";
         ribbonMenuItem.Text = "Extents";
         ribbonMenuItem.Description = "Zooms to display the drawing extents";
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).Items.Add(ribbonMenuItem);
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).Items.Add(ribbonMenuItem);
         ribbonMenuItem = new Autodesk.Windows.RibbonMenuItem();
         ribbonMenuItem.Id = "ID_ZoomWindo5";
         ribbonMenuItem.Text = "Window";
         ribbonMenuItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["WindowImage_Janus"];
         ribbonMenuItem.Description = "Zooms to display an area specified by a rectangular window";
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).Items.Add(ribbonMenuItem);
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).Items.Add(ribbonMenuItem);
         ribbonMenuItem = new Autodesk.Windows.RibbonMenuItem();
         ribbonMenuItem.Id = "ID_ZoomPrevi5";
         ribbonMenuItem.Text = "Previous";
         ribbonMenuItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["PreviousImage_Janus"];
         ribbonMenuItem.Description = "Zooms to display the previous view";
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).Items.Add(ribbonMenuItem);
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).Items.Add(ribbonMenuItem);
         ribbonSeparator = new Autodesk.Windows.RibbonSeparator();
         ribbonSeparator.SeparatorStyle = Autodesk.Windows.RibbonSeparatorStyle.Line;
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).Items.Add(ribbonSeparator);
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).Items.Add(ribbonSeparator);
         // A submenu has only Text and no Id, so it cannot be matched by Id either.
         ribbonMenuItem3 = new Autodesk.Windows.RibbonMenuItem();
         ribbonMenuItem3.Text = "Others";
@@ -162,7 +162,7 @@ partial class RibbonBridge
         ribbonMenuItem3.Items.Add(ribbonMenuItem);
         // "Others" is added only after its three children are filled, so it joins the button
         // complete.
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).Items.Add(ribbonMenuItem3);
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).Items.Add(ribbonMenuItem3);
         ribbonMenuItem4 = new Autodesk.Windows.RibbonMenuItem();
         ribbonMenuItem4.Text = "More";
         ribbonMenuItem = new Autodesk.Windows.RibbonMenuItem();
@@ -194,10 +194,10 @@ partial class RibbonBridge
         // "Some More" must be fully populated and attached to "More" before "More" itself is added
         // to the button.
         ribbonMenuItem4.Items.Add(ribbonMenuItem5);
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).Items.Add(ribbonMenuItem4);
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).Items.Add(ribbonMenuItem4);
         ribbonSeparator = new Autodesk.Windows.RibbonSeparator();
         ribbonSeparator.SeparatorStyle = Autodesk.Windows.RibbonSeparatorStyle.Line;
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).Items.Add(ribbonSeparator);
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).Items.Add(ribbonSeparator);
         // This entry reuses the Object image and description but has a distinct Id ending in 55.
         // It starts checked.
         ribbonMenuItem = new Autodesk.Windows.RibbonMenuItem();
@@ -206,7 +206,7 @@ partial class RibbonBridge
         ribbonMenuItem.Image = (ImageSource) CyroVia.CyroViaManager.Resources["ObjectImage_Janus"];
         ribbonMenuItem.Description = "Zooms to display an area specified by the extents of an object";
         ribbonMenuItem.IsChecked = true;
-        ReadRibbonMenuButton((ElementRangeMover*)((byte*)b + 16)).Items.Add(ribbonMenuItem);
+        ReadRibbonMenuButton((RibbonMenuButtonHandle*)((byte*)b + 16)).Items.Add(ribbonMenuItem);
     }
 
     /// <summary>

@@ -228,8 +228,8 @@ internal unsafe partial class RibbonBridge
         AllocRibbonButtonHandle((PlainButtonSlot*)implementation);
         AllocRibbonToggleButtonHandle((RibbonToggleButtonHandle*)((byte*)implementation + 4));
         AllocRibbonSplitButtonHandle((CommandItemSlot*)((byte*)implementation + 8));
-        AllocRibbonChecklistButtonHandle((ElementRangeCopier*)((byte*)implementation + 12));
-        AllocRibbonMenuButtonHandle((ElementRangeMover*)((byte*)implementation + 16));
+        AllocRibbonChecklistButtonHandle((RibbonChecklistButtonHandle*)((byte*)implementation + 12));
+        AllocRibbonMenuButtonHandle((RibbonMenuButtonHandle*)((byte*)implementation + 16));
         AllocRibbonSplitButtonHandle((CommandItemSlot*)((byte*)implementation + 20));
         AllocRibbonButtonHandle((PlainButtonSlot*)((byte*)implementation + 24));
         *(WindowHandle**)((byte*)implementation + 28) = null;
@@ -240,8 +240,8 @@ internal unsafe partial class RibbonBridge
         FreeRibbonButtonHandle((PlainButtonSlot*)implementation);
         FreeRibbonToggleButtonHandle((RibbonToggleButtonHandle*)((byte*)implementation + 4));
         FreeRibbonSplitButtonHandle((CommandItemSlot*)((byte*)implementation + 8));
-        FreeRibbonChecklistButtonHandle((ElementRangeCopier*)((byte*)implementation + 12));
-        FreeRibbonMenuButtonHandle((ElementRangeMover*)((byte*)implementation + 16));
+        FreeRibbonChecklistButtonHandle((RibbonChecklistButtonHandle*)((byte*)implementation + 12));
+        FreeRibbonMenuButtonHandle((RibbonMenuButtonHandle*)((byte*)implementation + 16));
         FreeRibbonSplitButtonHandle((CommandItemSlot*)((byte*)implementation + 20));
         FreeRibbonButtonHandle((PlainButtonSlot*)((byte*)implementation + 24));
     }

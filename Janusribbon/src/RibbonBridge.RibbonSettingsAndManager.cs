@@ -25,7 +25,7 @@ internal partial class RibbonBridge
         }
         else
         {
-            result = (uint)((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((ulong)b + 8uL))).LockMode;
+            result = (uint)GetRibbonControlTarget((RibbonControlHandle*)((ulong)b + 8uL)).LockMode;
         }
         return result;
     }
@@ -40,11 +40,11 @@ internal partial class RibbonBridge
         {
             return;
         }
-        ((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((ulong)b + 8uL))).LockMode = (Autodesk.Internal.Windows.RibbonLockModes)lockMode;
+        GetRibbonControlTarget((RibbonControlHandle*)((ulong)b + 8uL)).LockMode = (Autodesk.Internal.Windows.RibbonLockModes)lockMode;
     }
 
     [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsContextualTabVisible2(CRibbonControlBarImp* b, char* id)
+    internal static unsafe bool IsContextualTabVisible(CRibbonControlBarImp* b, char* id)
     {
         bool result;
         if (GetRibbonControl((RibbonControlHandle*)((ulong)b + 8uL)) == null)
@@ -53,7 +53,7 @@ internal partial class RibbonBridge
         }
         else
         {
-            result = GetRibbonControlTarget((RibbonControlHandle*)((ulong)b + 8uL)).IsContextualTabVisible((string)WcharToString(id));
+            result = GetRibbonControlTarget((RibbonControlHandle*)((ulong)b + 8uL)).IsContextualTabVisible(WcharToString(id));
         }
         return result;
     }
@@ -77,7 +77,7 @@ internal partial class RibbonBridge
         *(int*)((ulong)b + 12uL) = (int)nDockState;
         if (GetRibbonControl((RibbonControlHandle*)((ulong)b + 8uL)) != null)
         {
-            ((Autodesk.Windows.RibbonControl)GetRibbonControlTarget((RibbonControlHandle*)((ulong)b + 8uL))).Dock = ConvertDockState(nDockState);
+            GetRibbonControlTarget((RibbonControlHandle*)((ulong)b + 8uL)).Dock = ConvertDockState(nDockState);
         }
         // The host source sizes itself to the content height only for dock state 59419. Every
         // other state switches it back to manual sizing, so a later change away from 59419 undoes

@@ -305,7 +305,7 @@ internal unsafe partial class RibbonBridge
         ReadStatusBarSource(section).Items.Add(GetRibbonSplitButton(slot));
     }
 
-    internal static unsafe void AddAppStatusMenuItem(CApplicationStatusBarImp* b, ElementRangeCopier* slot, StatusBarSourceHandle* section, string position)
+    internal static unsafe void AddAppStatusMenuItem(CApplicationStatusBarImp* b, RibbonChecklistButtonHandle* slot, StatusBarSourceHandle* section, string position)
     {
         RibbonChecklistButton button = new RibbonChecklistButton();
         button.Id = "ID_" + position + "_RibbonChecklistButton";
@@ -317,7 +317,7 @@ internal unsafe partial class RibbonBridge
         ReadStatusBarSource(section).Items.Add(GetRibbonChecklistButton(slot));
     }
 
-    internal static unsafe void AddAppStatusGalleryItem(CApplicationStatusBarImp* b, ElementRangeMover* slot, StatusBarSourceHandle* section, string position)
+    internal static unsafe void AddAppStatusGalleryItem(CApplicationStatusBarImp* b, RibbonMenuButtonHandle* slot, StatusBarSourceHandle* section, string position)
     {
         RibbonMenuButton button = new RibbonMenuButton();
         button.Id = "ID_" + position + "_RibbonMenuButton";

@@ -4,14 +4,14 @@ using System.Runtime.InteropServices;
 /// Four-byte handle slot for list buttons; copying and freeing go through native calls.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct ElementRangeHelper
+internal struct RibbonListButtonHandle
 {
-    public static unsafe void ConstructRange(ElementRangeHelper* target, ElementRangeHelper* source)
+    public static unsafe void Copy(RibbonListButtonHandle* target, RibbonListButtonHandle* source)
     {
         RibbonBridge.CopyRibbonListButtonHandle(target, source);
     }
 
-    public static unsafe void DestructRange(ElementRangeHelper* target)
+    public static unsafe void Free(RibbonListButtonHandle* target)
     {
         RibbonBridge.FreeRibbonListButtonHandle(target);
     }

@@ -4,14 +4,14 @@ using System.Runtime.InteropServices;
 /// Four-byte handle slot for checklist buttons; copying and clearing go through native calls.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct ElementRangeCopier
+internal struct RibbonChecklistButtonHandle
 {
-    public static unsafe void CopyRange(ElementRangeCopier* target, ElementRangeCopier* source)
+    public static unsafe void Copy(RibbonChecklistButtonHandle* target, RibbonChecklistButtonHandle* source)
     {
         RibbonBridge.CopyRibbonChecklistButtonHandle(target, source);
     }
 
-    public static unsafe void ClearRange(ElementRangeCopier* target)
+    public static unsafe void Free(RibbonChecklistButtonHandle* target)
     {
         RibbonBridge.FreeRibbonChecklistButtonHandle(target);
     }
