@@ -52,10 +52,10 @@ internal partial class RibbonBridge
     internal static unsafe DialogHandleSlot* CopyDialogHandle(DialogHandleSlot* b, DialogHandleSlot* r)
     {
         IntPtr o = new IntPtr(*(int*)r);
-        IntPtr o2;
+        IntPtr copy;
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        o2 = (IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
-        *(int*)b = (int)(void*)o2;
+        copy = (IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(gCHandle.Target);
+        *(int*)b = (int)(void*)copy;
         return b;
     }
 
@@ -732,11 +732,11 @@ internal partial class RibbonBridge
             {
                 // On re-enable, the ribbon's state is restored from the byte saved at the last
                 // disable.
-                bool b3 = *(byte*)((byte*)b + 156) != 0;
+                bool wasEnabled = *(byte*)((byte*)b + 156) != 0;
                 // After restoring, the flag is reset to true (1). A later re-enable with no
                 // disable before it then leaves the ribbon enabled instead of reapplying an old
                 // false.
-                WriteElementEnabled(ptr, b3);
+                WriteElementEnabled(ptr, wasEnabled);
                 *(sbyte*)((byte*)b + 156) = 1;
             }
         }

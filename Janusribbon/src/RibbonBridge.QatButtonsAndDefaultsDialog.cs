@@ -476,8 +476,6 @@ partial class RibbonBridge
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool HasCommandFlag(CQATDefaultCommandsDialog* b, Autodesk.Windows.ToolBars.QuickAccessStandardCommands value, Autodesk.Windows.ToolBars.QuickAccessStandardCommands flag)
     {
-        bool flag1;
-        flag1 = ((value & flag) == flag ? true : false);
-        return flag1;
+        return (value & flag) == flag;
     }
 }

@@ -79,12 +79,12 @@ internal partial class RibbonBridge
         {
             GetRibbonControlTarget((RibbonControlHandle*)((ulong)b + 8uL)).Dock = ConvertDockState(nDockState);
         }
-        // The host source sizes itself to the content height only for dock state 59419. Every
-        // other state switches it back to manual sizing, so a later change away from 59419 undoes
-        // the height tracking.
+        // The host source sizes itself to the content height only for dock state DockBarTop. Every
+        // other state switches it back to manual sizing, so a later change away from DockBarTop
+        // undoes the height tracking.
         if (GetHwndSource((HwndSourceHandle*)((ulong)b + 4uL)) != null)
         {
-            if (*(uint*)((ulong)b + 12uL) == 59419)
+            if (*(uint*)((ulong)b + 12uL) == DockBarTop)
             {
                 GetHostHwndSource((HwndSourceHandle*)((ulong)b + 4uL)).SizeToContent = SizeToContent.Height;
             }
@@ -97,18 +97,18 @@ internal partial class RibbonBridge
 
     internal static unsafe void SetTheme(CRibbonControlBarImp* b, ThemeSetting theme)
     {
-        Autodesk.Internal.Windows.Theme theme2;
+        Autodesk.Internal.Windows.Theme currentTheme;
         // Any value other than Dark, including out-of-range values, selects the Light theme. The
         // theme is process-wide through ComponentManager, so b is ignored.
         if (theme == ThemeSetting.Dark)
         {
-            theme2 = Autodesk.Internal.Windows.Themes.Dark;
+            currentTheme = Autodesk.Internal.Windows.Themes.Dark;
         }
         else
         {
-            theme2 = Autodesk.Internal.Windows.Themes.Light;
+            currentTheme = Autodesk.Internal.Windows.Themes.Light;
         }
-        ComponentManager.CurrentTheme = theme2;
+        ComponentManager.CurrentTheme = currentTheme;
     }
 
     /// <summary>
@@ -127,18 +127,15 @@ internal partial class RibbonBridge
     /// </summary>
     internal static unsafe CSize* ResolveBarSize(CRibbonControlBarImp* b, CSize* result, int nLength, uint nMode)
     {
-        CSize* result2;
         if ((nMode & 8) != 0 || (nMode & 16) != 0)
         {
             // The first field of b is passed as an int handle to the base layout, not as the
             // object itself.
             CalcControlBarSize((CControlBar*)*(int*)b, result, nLength, nMode);
-            result2 = result;
         }
         else if ((nMode & 4) != 0)
         {
             SetSize(result, *(int*)((ulong)b + 44uL), *(int*)((ulong)b + 48uL));
-            result2 = result;
         }
         else
         {
@@ -151,9 +148,8 @@ internal partial class RibbonBridge
                 *(int*)((ulong)b + 44uL) = nLength;
             }
             SetSize(result, *(int*)((ulong)b + 44uL), *(int*)((ulong)b + 48uL));
-            result2 = result;
         }
-        return result2;
+        return result;
     }
 
     internal static unsafe void SnoopControl(CRibbonControlBarImp* b)

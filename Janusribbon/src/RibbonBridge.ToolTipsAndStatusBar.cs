@@ -773,9 +773,9 @@ internal partial class RibbonBridge
         // tray at offset 16 instead.
         Autodesk.Windows.ToolBars.StatusBarTraySource.ApplySource(GetObjectHandleTarget((ObjectHandle*)((byte*)impl + 4)), GetStatusBarTray((StatusBarTrayHandle*)((byte*)impl + 24)));
         System.IntPtr windowHandle = ReadHwndSource((DocumentStatusBarImpHandle*)impl).Handle;
-        // Timer 2003 is the one whose ticks reach TimerProc and advance progress. Killing it here
-        // and in ShowCommandImpl stops progress updates once the mode changes.
-        KillTimer((WindowHandle*)windowHandle.ToPointer(), 2003);
+        // ProgressTimerId is the timer whose ticks reach TimerProc and advance progress. Killing it
+        // here and in ShowCommandImpl stops progress updates once the mode changes.
+        KillTimer((WindowHandle*)windowHandle.ToPointer(), ProgressTimerId);
         // The size is recomputed from the cached size at offset 108, because the new tray can
         // change the bar's layout.
         UpdateStatusBarSize(impl, (tagSIZE*)((byte*)impl + 108));
@@ -797,7 +797,7 @@ internal partial class RibbonBridge
             Autodesk.Windows.ToolBars.StatusBarTraySource.ApplySource(GetObjectHandleTarget((ObjectHandle*)((byte*)impl + 4)), GetStatusBarTray((StatusBarTrayHandle*)((byte*)impl + 16)));
         }
         System.IntPtr windowHandle = ReadHwndSource((DocumentStatusBarImpHandle*)impl).Handle;
-        KillTimer((WindowHandle*)windowHandle.ToPointer(), 2003);
+        KillTimer((WindowHandle*)windowHandle.ToPointer(), ProgressTimerId);
         UpdateStatusBarSize(impl, (tagSIZE*)((byte*)impl + 108));
     }
 
