@@ -10,8 +10,7 @@ partial class RaldeDexApplicationServices : IHostApplicationServices
 
     unsafe public CHostApplicationServices* GetHostApplicationServices()
     {
-        CHostApplicationServices* h = mpHostApplicationServices;
-        return h;
+        return mpHostApplicationServices;
     }
 
     unsafe public void SetHostApplicationServices(CHostApplicationServices* value)

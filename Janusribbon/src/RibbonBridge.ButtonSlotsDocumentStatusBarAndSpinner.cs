@@ -53,8 +53,7 @@ internal partial class RibbonBridge
 	internal unsafe static StatusBarSource GetStatusBarSource(StatusBarSourceHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		StatusBarSource result = (StatusBarSource)gcHandle.Target;
-		return result;
+		return (StatusBarSource)gcHandle.Target;
 	}
 
 	/// <summary>
@@ -63,8 +62,7 @@ internal partial class RibbonBridge
 	internal unsafe static StatusBarSource ReadStatusBarSource(StatusBarSourceHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		StatusBarSource result = (StatusBarSource)gcHandle.Target;
-		return result;
+		return (StatusBarSource)gcHandle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -94,15 +92,13 @@ internal partial class RibbonBridge
 	internal unsafe static RibbonButton GetRibbonButton(PlainButtonSlot* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		RibbonButton result = (RibbonButton)gcHandle.Target;
-		return result;
+		return (RibbonButton)gcHandle.Target;
 	}
 
 	internal unsafe static RibbonButton ReadRibbonButton(PlainButtonSlot* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		RibbonButton result = (RibbonButton)gcHandle.Target;
-		return result;
+		return (RibbonButton)gcHandle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -132,15 +128,13 @@ internal partial class RibbonBridge
 	internal unsafe static RibbonToggleButton GetRibbonToggleButton(RibbonToggleButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		RibbonToggleButton result = (RibbonToggleButton)gcHandle.Target;
-		return result;
+		return (RibbonToggleButton)gcHandle.Target;
 	}
 
 	internal unsafe static RibbonToggleButton ReadRibbonToggleButton(RibbonToggleButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		RibbonToggleButton result = (RibbonToggleButton)gcHandle.Target;
-		return result;
+		return (RibbonToggleButton)gcHandle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -170,15 +164,13 @@ internal partial class RibbonBridge
 	internal unsafe static RibbonSplitButton GetRibbonSplitButton(CommandItemSlot* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		RibbonSplitButton result = (RibbonSplitButton)gcHandle.Target;
-		return result;
+		return (RibbonSplitButton)gcHandle.Target;
 	}
 
 	internal unsafe static RibbonSplitButton ReadRibbonSplitButton(CommandItemSlot* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		RibbonSplitButton result = (RibbonSplitButton)gcHandle.Target;
-		return result;
+		return (RibbonSplitButton)gcHandle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -221,15 +213,13 @@ internal partial class RibbonBridge
 	internal unsafe static RibbonChecklistButton GetRibbonChecklistButton(RibbonChecklistButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		RibbonChecklistButton result = (RibbonChecklistButton)gcHandle.Target;
-		return result;
+		return (RibbonChecklistButton)gcHandle.Target;
 	}
 
 	internal unsafe static RibbonChecklistButton ReadRibbonChecklistButton(RibbonChecklistButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		RibbonChecklistButton result = (RibbonChecklistButton)gcHandle.Target;
-		return result;
+		return (RibbonChecklistButton)gcHandle.Target;
 	}
 
 	[DebuggerStepThrough]
@@ -268,15 +258,13 @@ internal partial class RibbonBridge
 	internal unsafe static RibbonMenuButton GetRibbonMenuButton(RibbonMenuButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		RibbonMenuButton result = (RibbonMenuButton)gcHandle.Target;
-		return result;
+		return (RibbonMenuButton)gcHandle.Target;
 	}
 
 	internal unsafe static RibbonMenuButton ReadRibbonMenuButton(RibbonMenuButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		RibbonMenuButton result = (RibbonMenuButton)gcHandle.Target;
-		return result;
+		return (RibbonMenuButton)gcHandle.Target;
 	}
 
 	/// <summary>
@@ -310,8 +298,7 @@ internal partial class RibbonBridge
 	internal unsafe static RibbonListButton GetRibbonListButton(RibbonListButtonHandle* handle)
 	{
 		GCHandle gcHandle = (GCHandle)new IntPtr(*(int*)handle);
-		RibbonListButton result = (RibbonListButton)gcHandle.Target;
-		return result;
+		return (RibbonListButton)gcHandle.Target;
 	}
 
 	/// <summary>
@@ -320,8 +307,7 @@ internal partial class RibbonBridge
 	/// </summary>
 	internal unsafe static CWnd* GetParentWnd(CWnd* window)
 	{
-		CWnd* result = (CWnd*)GetWindowFromHandle(GetParent(*(WindowHandle**)((byte*)window + 32)));
-		return result;
+		return (CWnd*)GetWindowFromHandle(GetParent(*(WindowHandle**)((byte*)window + 32)));
 	}
 
 	internal unsafe static void NotifyParentWindow(CMDIChildWnd* child)
@@ -356,8 +342,7 @@ internal partial class RibbonBridge
 		{
 			delete((void*)statusBarImp);
 		}
-		void* result = (void*)statusBarImp;
-		return result;
+		return (void*)statusBarImp;
 	}
 
 	/// <summary>
@@ -504,8 +489,7 @@ internal partial class RibbonBridge
 	internal unsafe static WindowHandle* GetDocumentStatusBarWindow(CDocumentStatusBarImp* statusBarImp)
 	{
 		IntPtr handle = ReadHwndSource((DocumentStatusBarImpHandle*)statusBarImp).Handle;
-		WindowHandle* result = (WindowHandle*)handle.ToPointer();
-		return result;
+		return (WindowHandle*)handle.ToPointer();
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -533,20 +517,17 @@ internal partial class RibbonBridge
 	/// </summary>
 	internal unsafe static CHostApplicationServices* SelectHostServices(CHostApplicationServices* services, CHostApplicationServices* oldServices)
 	{
-		CHostApplicationServices* result = services;
-		return result;
+		return services;
 	}
 
 	internal unsafe static CRuntimeClass* GetDefaultRuntimeClass()
 	{
-		CRuntimeClass* result = GetViewRuntimeClass();
-		return result;
+		return GetViewRuntimeClass();
 	}
 
 	internal unsafe static AFX_MSGMAP* GetSpinnerMessageMap(CHwndSpinner* spinner)
 	{
-		AFX_MSGMAP* result = GetSpinnerThisMessageMap();
-		return result;
+		return GetSpinnerThisMessageMap();
 	}
 
 	/// <summary>
@@ -616,14 +597,12 @@ internal partial class RibbonBridge
 	internal unsafe static CWnd* SetSpinnerBuddy(CSpinButtonCtrl* spinButton, CWnd* pWndBuddy)
 	{
 		// The result is the CWnd of the handle returned by SendMessage.
-		CWnd* result = (CWnd*)GetWindowFromHandle((WindowHandle*)SendMessage(*(WindowHandle**)((byte*)spinButton + 32), 1129u, (uint)GetWindowHandle(pWndBuddy), 0));
-		return result;
+		return (CWnd*)GetWindowFromHandle((WindowHandle*)SendMessage(*(WindowHandle**)((byte*)spinButton + 32), 1129u, (uint)GetWindowHandle(pWndBuddy), 0));
 	}
 
 	internal unsafe static int IsWindowVisibleFlag(CWnd* window)
 	{
-		int result = IsWindowVisible(*(WindowHandle**)((byte*)window + 32));
-		return result;
+		return IsWindowVisible(*(WindowHandle**)((byte*)window + 32));
 	}
 
 	internal unsafe static void OnSpinnerBaseSize(CWnd* window, uint nType, int cx, int cy)
@@ -643,8 +622,7 @@ internal partial class RibbonBridge
 
 	internal unsafe static InfoCenterHost* GetInfoCenterHost()
 	{
-		InfoCenterHost* result = InfoCenterHostInstance;
-		return result;
+		return InfoCenterHostInstance;
 	}
 
 	/// <summary>
@@ -672,14 +650,12 @@ internal partial class RibbonBridge
 		{
 			delete((void*)hostImp);
 		}
-		void* result = (void*)hostImp;
-		return result;
+		return (void*)hostImp;
 	}
 
 	internal unsafe static WindowHandle* GetInfoCenterHostWindow(InfoCenterHost* host)
 	{
-		WindowHandle* result = GetInfoCenterToolBarHandle(*(InfoCenterHostImp**)host);
-		return result;
+		return GetInfoCenterToolBarHandle(*(InfoCenterHostImp**)host);
 	}
 
 	internal unsafe static void ShowInfoCenterHost(InfoCenterHost* host)
@@ -716,7 +692,6 @@ internal partial class RibbonBridge
 		{
 			delete((void*)journalHost);
 		}
-		void* result = (void*)journalHost;
-		return result;
+		return (void*)journalHost;
 	}
 }

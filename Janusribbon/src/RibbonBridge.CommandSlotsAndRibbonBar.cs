@@ -23,8 +23,7 @@ internal partial class RibbonBridge
             l = 0;
         }
 
-        bool e = l != 0;
-        return e;
+        return l != 0;
     }
 
     internal static unsafe void SetDialogButtonChecked(CQATDefaultCommandsDialog* b, int controlId, bool bCheck)
@@ -479,14 +478,12 @@ internal partial class RibbonBridge
 
     internal static unsafe CRuntimeClass* GetRuntimeClass()
     {
-        CRuntimeClass* ptr = GetControlBarRuntimeClass();
-        return ptr;
+        return GetControlBarRuntimeClass();
     }
 
     internal static unsafe AFX_MSGMAP* GetMessageMap(CRibbonControlBar* b)
     {
-        AFX_MSGMAP* ptr = GetBaseMessageMap();
-        return ptr;
+        return GetBaseMessageMap();
     }
 
     /// <summary>
@@ -501,8 +498,7 @@ internal partial class RibbonBridge
             delete(b);
         }
         // The same pointer is returned whether or not the memory was freed.
-        void* result = b;
-        return result;
+        return b;
     }
 
     internal static unsafe void NotifyHostWindowMoved(CRibbonControlBar* b)
@@ -515,8 +511,7 @@ internal partial class RibbonBridge
 
     internal static unsafe bool IsRibbonTruncated(CRibbonControlBar* b)
     {
-        bool result = ReadRibbonTruncated((CRibbonControlBarImp*)*(int*)((nint)b + 152));
-        return result;
+        return ReadRibbonTruncated((CRibbonControlBarImp*)*(int*)((nint)b + 152));
     }
 
     internal static unsafe void SetRibbonTruncated(CRibbonControlBar* b, bool truncated)
@@ -526,8 +521,7 @@ internal partial class RibbonBridge
 
     internal static unsafe bool TryLoadContextualTabFile(CRibbonControlBar* b, char* pszFile)
     {
-        bool result = TryApplyContextualTabFile((CRibbonControlBarImp*)*(int*)((nint)b + 152), pszFile);
-        return result;
+        return TryApplyContextualTabFile((CRibbonControlBarImp*)*(int*)((nint)b + 152), pszFile);
     }
 
     internal static unsafe void LoadContextualTabFile(CRibbonControlBar* b, char* pszFile)
@@ -542,8 +536,7 @@ internal partial class RibbonBridge
 
     internal static unsafe bool IsTabSwitchingEnabled(CRibbonControlBar* b)
     {
-        bool result = ReadTabSwitchingEnabled((CRibbonControlBarImp*)*(int*)((nint)b + 152));
-        return result;
+        return ReadTabSwitchingEnabled((CRibbonControlBarImp*)*(int*)((nint)b + 152));
     }
 
     internal static unsafe void SetTabSwitchingEnabled(CRibbonControlBar* b, bool value)
@@ -553,8 +546,7 @@ internal partial class RibbonBridge
 
     internal static unsafe bool IsPanelEnabled(CRibbonControlBar* b)
     {
-        bool result = ReadPanelEnabled((CRibbonControlBarImp*)*(int*)((nint)b + 152));
-        return result;
+        return ReadPanelEnabled((CRibbonControlBarImp*)*(int*)((nint)b + 152));
     }
 
     internal static unsafe void SetPanelEnabled(CRibbonControlBar* b, bool value)
@@ -564,8 +556,7 @@ internal partial class RibbonBridge
 
     internal static unsafe bool IsActiveTabPanelEnabled(CRibbonControlBar* b)
     {
-        bool result = ReadActiveTabPanelEnabled((CRibbonControlBarImp*)*(int*)((nint)b + 152));
-        return result;
+        return ReadActiveTabPanelEnabled((CRibbonControlBarImp*)*(int*)((nint)b + 152));
     }
 
     internal static unsafe void SetActiveTabPanelEnabled(CRibbonControlBar* b, bool value)
@@ -575,8 +566,7 @@ internal partial class RibbonBridge
 
     internal static unsafe bool IsElementEnabled(CRibbonControlBar* b)
     {
-        bool result = ReadElementEnabled((CRibbonControlBarImp*)*(int*)((nint)b + 152));
-        return result;
+        return ReadElementEnabled((CRibbonControlBarImp*)*(int*)((nint)b + 152));
     }
 
     internal static unsafe void SetElementEnabled(CRibbonControlBar* b, bool value)
@@ -616,8 +606,7 @@ internal partial class RibbonBridge
 
     internal static unsafe bool IsContextualTabVisible(CRibbonControlBar* b, char* id)
     {
-        bool result = IsContextualTabVisible((CRibbonControlBarImp*)*(int*)((nint)b + 152), id);
-        return result;
+        return IsContextualTabVisible((CRibbonControlBarImp*)*(int*)((nint)b + 152), id);
     }
 
     internal static unsafe uint GetDockState(CRibbonControlBar* b)
@@ -646,15 +635,13 @@ internal partial class RibbonBridge
     internal static unsafe CSize* CalculateDockedSize(CRibbonControlBar* b, CSize* e, int bStretch, int bHorz)
     {
         ResolveDockedSize((CRibbonControlBarImp*)*(int*)((nint)b + 152), e, bStretch, bHorz);
-        CSize* result = e;
-        return result;
+        return e;
     }
 
     internal static unsafe CSize* CalculateFloatingSize(CRibbonControlBar* b, CSize* e, int nLength, uint nMode)
     {
         ResolveBarSize((CRibbonControlBarImp*)*(int*)((nint)b + 152), e, nLength, nMode);
-        CSize* result = e;
-        return result;
+        return e;
     }
 
     /// <summary>
@@ -753,8 +740,7 @@ internal partial class RibbonBridge
 
     internal static unsafe uint GetBaseStyle(CWnd* b)
     {
-        uint result = (uint)DefaultWindowProc(b);
-        return result;
+        return (uint)DefaultWindowProc(b);
     }
 
     /// <summary>
@@ -787,8 +773,7 @@ internal partial class RibbonBridge
     internal static unsafe int HandleCreateRibbon(CRibbonControlBarImp* b, tagCREATESTRUCTW* lpCreateStruct)
     {
         CreateRibbonHost(b);
-        int result = 0;
-        return result;
+        return 0;
     }
 
     internal static unsafe void RaiseHostWindowDestroyed(CRibbonControlBarImp* b)

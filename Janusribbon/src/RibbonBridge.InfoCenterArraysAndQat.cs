@@ -280,14 +280,12 @@ break;
 }
 length = (length+1);
 }
-int result = length;
-return result;
+return length;
 }
 
 internal static int ToInt32(IntPtr src)
 {
-int result = (int)(((IntPtr)src));
-return result;
+return (int)(((IntPtr)src));
 }
 
 internal static unsafe void InitializeDpi()
@@ -359,8 +357,7 @@ for (int index = 0; index < *(int*)(size); index++)
 *(int*)(((IntPtr)buffer)+index*4) = (src[index]);
 }
 }
-int* result = buffer;
-return result;
+return buffer;
 }
 
 internal static unsafe int[] CopyNativeToIntArray(int* src, int size)
@@ -410,8 +407,7 @@ for (int index = 0; index < *(int*)(size); index++)
 *(int*)(((IntPtr)buffer)+index*4) = (int)(src[index]);
 }
 }
-uint* result = buffer;
-return result;
+return buffer;
 }
 
 internal static unsafe uint[] CopyNativeToUIntArray(uint* src, int size)
@@ -466,14 +462,12 @@ FreeMemory((void*)*(int*)(((IntPtr)array)+4));
 
 internal static unsafe int GetIntArrayCount(IOPxUtil.IntArray* array)
 {
-int count = *(int*)(array);
-return count;
+return *(int*)(array);
 }
 
 internal static unsafe int* GetIntArrayData(IOPxUtil.IntArray* array)
 {
-int* data = (int*)*(int*)(((IntPtr)array)+4);
-return data;
+return (int*)*(int*)(((IntPtr)array)+4);
 }
 
 internal static unsafe IOPxUtil.UIntArray* InitUIntArray(IOPxUtil.UIntArray* array, uint[] src)
@@ -492,26 +486,22 @@ FreeMemory((void*)*(int*)(((IntPtr)array)+4));
 
 internal static unsafe int GetUIntArrayCount(IOPxUtil.UIntArray* array)
 {
-int count = *(int*)(array);
-return count;
+return *(int*)(array);
 }
 
 internal static unsafe uint* GetUIntArrayData(IOPxUtil.UIntArray* array)
 {
-uint* data = (uint*)*(int*)(((IntPtr)array)+4);
-return data;
+return (uint*)*(int*)(((IntPtr)array)+4);
 }
 
 internal static unsafe int GetStringArrayCount(IOPxUtil.StringArray* array)
 {
-int count = *(int*)(array);
-return count;
+return *(int*)(array);
 }
 
 internal static unsafe char** GetStringArrayData(IOPxUtil.StringArray* array)
 {
-char** data = (char**)*(int*)(((IntPtr)array)+4);
-return data;
+return (char**)*(int*)(((IntPtr)array)+4);
 }
 
 internal static unsafe void ReleaseQuickAccessToolBar()
@@ -535,8 +525,7 @@ if ((flags&1) != 0)
 {
 delete(toolBar);
 }
-void* result = toolBar;
-return result;
+return toolBar;
 }
 
 internal static unsafe void DisposeQuickAccessToolBarImpl(CQuickAccessToolBar* toolBar)
@@ -561,8 +550,7 @@ if ((flags&1) != 0)
 {
 delete(implementation);
 }
-void* result = implementation;
-return result;
+return implementation;
 }
 
 internal static unsafe void ClearQuickAccessItems(CQuickAccessToolBar* toolBar)

@@ -308,8 +308,7 @@ partial class RibbonBridge
     {
         Autodesk.Windows.RibbonItem ribbonItem;
         ribbonItem = FindQatItemById(b, buttonId);
-        bool flag = ribbonItem != null;
-        return flag;
+        return ribbonItem != null;
     }
 
     /// <summary>
@@ -320,8 +319,7 @@ partial class RibbonBridge
     {
         Autodesk.Windows.RibbonItem ribbonItem;
         ribbonItem = FindQatItemById(b, buttonId);
-        bool flag = (ribbonItem != null) && ribbonItem.IsVisible == true;
-        return flag;
+        return (ribbonItem != null) && ribbonItem.IsVisible == true;
     }
 
     /// <summary>
@@ -332,8 +330,7 @@ partial class RibbonBridge
     {
         Autodesk.Windows.RibbonItem ribbonItem;
         ribbonItem = FindQatItemById(b, buttonId);
-        bool flag = (ribbonItem != null) && ribbonItem.IsEnabled == true;
-        return flag;
+        return (ribbonItem != null) && ribbonItem.IsEnabled == true;
     }
 
     /// <summary>

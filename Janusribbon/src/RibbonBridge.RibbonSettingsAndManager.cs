@@ -64,8 +64,7 @@ internal partial class RibbonBridge
     /// </summary>
     internal static unsafe uint GetDockState(CRibbonControlBarImp* b)
     {
-        uint result = *(uint*)((ulong)b + 12uL);
-        return result;
+        return *(uint*)((ulong)b + 12uL);
     }
 
     /// <summary>

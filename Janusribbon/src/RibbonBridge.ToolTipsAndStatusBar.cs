@@ -22,8 +22,7 @@ internal partial class RibbonBridge
 
     internal static unsafe void* AllocateToolTipService(uint nSize)
     {
-        void* memory = AllocateMemory(nSize);
-        return (memory);
+        return AllocateMemory(nSize);
     }
 
     internal static unsafe void ShowToolTip(ImpJanusToolTipService* service, NativeString* strContentXamlFile, NativeString* strContentKey)
@@ -63,8 +62,7 @@ internal partial class RibbonBridge
         ReleaseToolTipServiceImpl(service);
         if (0 != (flags & 1))
             delete(service);
-        void* result = service;
-        return (result);
+        return service;
     }
 
     internal static unsafe void ReleaseToolTipServiceImpl(TordeRexToolTipService* service)
@@ -84,8 +82,7 @@ internal partial class RibbonBridge
         ReleaseToolTipHandle(impl);
         if (0 != (flags & 1))
             delete(impl);
-        void* result = impl;
-        return (result);
+        return impl;
     }
 
     internal static unsafe void ReleaseToolTipHandle(ImpJanusToolTipService* impl)
@@ -158,8 +155,7 @@ internal partial class RibbonBridge
     {
         // The int at offset 104 of the implementation holds the current mode.
         // RestoreNormalModeImpl and ShowCommandImpl read and write this same field.
-        CApplicationStatusBar.StatusBarMode mode = (CApplicationStatusBar.StatusBarMode)(*(int*)((byte*)impl + 104));
-        return (mode);
+        return (CApplicationStatusBar.StatusBarMode)(*(int*)((byte*)impl + 104));
     }
 
     internal static unsafe void ReleaseStatusBarImpl(CApplicationStatusBar* statusBar)
@@ -177,14 +173,12 @@ internal partial class RibbonBridge
         FinalizeStatusBarImpl(impl);
         if (0 != (flags & 1))
             delete(impl);
-        void* result = impl;
-        return (result);
+        return impl;
     }
 
     internal static unsafe CApplicationStatusBar* GetStatusBarInstance()
     {
-        CApplicationStatusBar* statusBar = StatusBarInstance;
-        return statusBar;
+        return StatusBarInstance;
     }
 
     internal static unsafe void* DestroyStatusBar(CApplicationStatusBar* statusBar, uint flags)
@@ -192,8 +186,7 @@ internal partial class RibbonBridge
         ReleaseStatusBarImpl(statusBar);
         if (0 != (flags & 1))
             delete(statusBar);
-        void* result = statusBar;
-        return (result);
+        return statusBar;
     }
 
     internal static unsafe void DestroyStatusBarInstance()
@@ -217,8 +210,7 @@ internal partial class RibbonBridge
     internal static unsafe CApplicationStatusBar.StatusBarMode GetStatusBarMode(CApplicationStatusBar* statusBar)
     {
         CApplicationStatusBarImp* impl = *(CApplicationStatusBarImp**)statusBar;
-        CApplicationStatusBar.StatusBarMode mode = GetStatusBarModeImpl(impl);
-        return mode;
+        return GetStatusBarModeImpl(impl);
     }
 
     internal static unsafe void AdvanceStatusBarProgress(CApplicationStatusBar* statusBar)
@@ -248,15 +240,13 @@ internal partial class RibbonBridge
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ShowProgressCancelButton(CApplicationStatusBar* statusBar, [MarshalAs(UnmanagedType.U1)] bool bShow)
     {
-        bool result = ShowProgressCancelButtonImpl(*(CApplicationStatusBarImp**)statusBar, bShow);
-        return result;
+        return ShowProgressCancelButtonImpl(*(CApplicationStatusBarImp**)statusBar, bShow);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool HasProgressCancelButton(CApplicationStatusBar* statusBar)
     {
-        bool result = HasProgressCancelButtonImpl(*(CApplicationStatusBarImp**)statusBar);
-        return result;
+        return HasProgressCancelButtonImpl(*(CApplicationStatusBarImp**)statusBar);
     }
 
     internal static unsafe void EndProgress(CApplicationStatusBar* statusBar)
@@ -267,81 +257,70 @@ internal partial class RibbonBridge
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool SetResizeEqually(CApplicationStatusBar* statusBar, [MarshalAs(UnmanagedType.U1)] bool bResizeEqually)
     {
-        bool result = SetResizeEquallyImpl(*(CApplicationStatusBarImp**)statusBar, bResizeEqually);
-        return result;
+        return SetResizeEquallyImpl(*(CApplicationStatusBarImp**)statusBar, bResizeEqually);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsResizeEqually(CApplicationStatusBar* statusBar)
     {
-        bool result = IsResizeEquallyImpl(*(CApplicationStatusBarImp**)statusBar);
-        return result;
+        return IsResizeEquallyImpl(*(CApplicationStatusBarImp**)statusBar);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AddTrayItem(CApplicationStatusBar* statusBar, char* itemId)
     {
         System.IntPtr text = new System.IntPtr(itemId);
-        bool result = AddTrayItemImpl(*(CApplicationStatusBarImp**)statusBar, System.Runtime.InteropServices.Marshal.PtrToStringUni(text));
-        return result;
+        return AddTrayItemImpl(*(CApplicationStatusBarImp**)statusBar, System.Runtime.InteropServices.Marshal.PtrToStringUni(text));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool RemoveTrayItems(CApplicationStatusBar* statusBar)
     {
-        bool result = RemoveTrayItemsImpl(*(CApplicationStatusBarImp**)statusBar);
-        return result;
+        return RemoveTrayItemsImpl(*(CApplicationStatusBarImp**)statusBar);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AreTrayItemsDefined(CApplicationStatusBar* statusBar)
     {
-        bool result = AreTrayItemsDefinedImpl(*(CApplicationStatusBarImp**)statusBar);
-        return result;
+        return AreTrayItemsDefinedImpl(*(CApplicationStatusBarImp**)statusBar);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AddToolBarItem(CApplicationStatusBar* statusBar, char* itemId)
     {
         System.IntPtr text = new System.IntPtr(itemId);
-        bool result = AddToolBarItemImpl(*(CApplicationStatusBarImp**)statusBar, System.Runtime.InteropServices.Marshal.PtrToStringUni(text));
-        return result;
+        return AddToolBarItemImpl(*(CApplicationStatusBarImp**)statusBar, System.Runtime.InteropServices.Marshal.PtrToStringUni(text));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool RemoveToolBarItems(CApplicationStatusBar* statusBar)
     {
-        bool result = RemoveToolBarItemsImpl(*(CApplicationStatusBarImp**)statusBar);
-        return result;
+        return RemoveToolBarItemsImpl(*(CApplicationStatusBarImp**)statusBar);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AreToolBarItemsDefined(CApplicationStatusBar* statusBar)
     {
-        bool result = AreToolBarItemsDefinedImpl(*(CApplicationStatusBarImp**)statusBar);
-        return result;
+        return AreToolBarItemsDefinedImpl(*(CApplicationStatusBarImp**)statusBar);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AddPaneItem(CApplicationStatusBar* statusBar, char* itemId)
     {
         System.IntPtr text = new System.IntPtr(itemId);
-        bool result = AddPaneItemImpl(*(CApplicationStatusBarImp**)statusBar, System.Runtime.InteropServices.Marshal.PtrToStringUni(text));
-        return result;
+        return AddPaneItemImpl(*(CApplicationStatusBarImp**)statusBar, System.Runtime.InteropServices.Marshal.PtrToStringUni(text));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool RemovePaneItems(CApplicationStatusBar* statusBar)
     {
-        bool result = RemovePaneItemsImpl(*(CApplicationStatusBarImp**)statusBar);
-        return result;
+        return RemovePaneItemsImpl(*(CApplicationStatusBarImp**)statusBar);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool HasStatusButtons(CApplicationStatusBar* statusBar)
     {
-        bool result = AreStatusButtonsDefined(*(CApplicationStatusBarImp**)statusBar);
-        return result;
+        return AreStatusButtonsDefined(*(CApplicationStatusBarImp**)statusBar);
     }
 
     internal static unsafe void AddStatusButton(CApplicationStatusBar* statusBar, CApplicationStatusBar.AppStatusBarSourcePosition position)
@@ -406,8 +385,7 @@ internal partial class RibbonBridge
 
     internal static unsafe CRuntimeClass* GetSampleDialogRuntimeClass()
     {
-        CRuntimeClass* runtimeClass = GetDialogRuntimeClass();
-        return (runtimeClass);
+        return GetDialogRuntimeClass();
     }
 
     internal static unsafe void DoDataExchange(CAppStatusBarSampleDialog* dialog, CDataExchange* pDX)
@@ -417,8 +395,7 @@ internal partial class RibbonBridge
 
     internal static unsafe AFX_MSGMAP* GetMessageMap(CAppStatusBarSampleDialog* dialog)
     {
-        AFX_MSGMAP* messageMap = GetThisMessageMap();
-        return messageMap;
+        return GetThisMessageMap();
     }
 
     internal static unsafe void OnLeftRadioClicked(CAppStatusBarSampleDialog* dialog)
@@ -692,8 +669,7 @@ internal partial class RibbonBridge
     {
         // The resource id is passed as a pointer whose value fits in 16 bits, the Win32
         // integer-resource form. Ids above 0xFFFF are truncated.
-        int result = CreateDialog(dialog, (char*)(ushort)nIDTemplate, pParentWnd);
-        return result;
+        return CreateDialog(dialog, (char*)(ushort)nIDTemplate, pParentWnd);
     }
 
     internal static unsafe void EnableDialogWindow(CWnd* window)
@@ -729,14 +705,12 @@ internal partial class RibbonBridge
 
     internal static unsafe int SendMessage(WindowHandle* hWnd, uint Msg, uint wParam, int lParam)
     {
-        int result = SendMessageW(hWnd, Msg, wParam, lParam);
-        return (result);
+        return SendMessageW(hWnd, Msg, wParam, lParam);
     }
 
     internal static unsafe int GetCheck(CButton* button)
     {
-        int state = SendMessage(*(WindowHandle**)((byte*)button + 32), /* BM_GETCHECK */0x000000F0, 0, 0);
-        return state;
+        return SendMessage(*(WindowHandle**)((byte*)button + 32), /* BM_GETCHECK */0x000000F0, 0, 0);
     }
 
     internal static unsafe void WindowDoDataExchange(CWnd* window, CDataExchange* pDX)
@@ -807,8 +781,7 @@ internal partial class RibbonBridge
         // Always reports success. Callers cannot learn from the return value whether a progress
         // source exists.
         GetProgressBarSource((ProgressBarHandle*)((byte*)impl + 12)).HasCancelButton = bShow;
-        bool result = true;
-        return result;
+        return true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -833,8 +806,7 @@ internal partial class RibbonBridge
             isDefaultStyle = 1;
         else
             isDefaultStyle = 0;
-        bool result = 0 != isDefaultStyle;
-        return result;
+        return 0 != isDefaultStyle;
     }
 
     internal static unsafe WindowHandle* GetStatusBarWindow(CApplicationStatusBarImp* impl)

@@ -41,9 +41,9 @@ partial class RibbonMessages : IRibbonMessages
     /// <summary>
     /// True means called from Dispose, false from finalization; both end with the pointer cleared.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if (b)
+        if (disposing)
         {
             DisposeMessages();
             return;
