@@ -77,12 +77,10 @@ internal partial class RibbonBridge
     [global::System.Diagnostics.DebuggerStepThrough]
     internal static unsafe DialogHandleSlot* SetDialogHandleTarget(DialogHandleSlot* b, CustomizeQuickAccessToolBarDialog t)
     {
-        DialogHandleSlot* result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
         gCHandle.Target = t;
-        result = b;
-        return result;
+        return b;
     }
 
     /// <summary>
@@ -93,32 +91,26 @@ internal partial class RibbonBridge
     {
         object obj = null;
         obj = GetDialogFromHandle(r);
-        DialogHandleSlot* result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
         gCHandle.Target = obj;
-        result = b;
-        return result;
+        return b;
     }
 
     internal static unsafe CustomizeQuickAccessToolBarDialog GetDialogFromHandle(DialogHandleSlot* b)
     {
-        CustomizeQuickAccessToolBarDialog result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
         // The cast throws InvalidCastException if the handle's target is not a
         // CustomizeQuickAccessToolBarDialog. A null target returns null.
-        result = (CustomizeQuickAccessToolBarDialog)gCHandle.Target;
-        return result;
+        return (CustomizeQuickAccessToolBarDialog)gCHandle.Target;
     }
 
     internal static unsafe CustomizeQuickAccessToolBarDialog ReadDialogFromHandle(DialogHandleSlot* b)
     {
-        CustomizeQuickAccessToolBarDialog result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (CustomizeQuickAccessToolBarDialog)gCHandle.Target;
-        return result;
+        return (CustomizeQuickAccessToolBarDialog)gCHandle.Target;
     }
 
     /// <summary>
@@ -144,11 +136,9 @@ internal partial class RibbonBridge
 
     internal static unsafe AddStandardItemCommand GetAddStandardItemCommand(AddStandardItemHandleSlot* b)
     {
-        AddStandardItemCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (AddStandardItemCommand)gCHandle.Target;
-        return result;
+        return (AddStandardItemCommand)gCHandle.Target;
     }
 
     internal static unsafe InsertPrintStandardItemHandleSlot* StoreInsertPrintStandardItemCommand(InsertPrintStandardItemHandleSlot* b, InsertPrintStandardItemCommand t)
@@ -169,11 +159,9 @@ internal partial class RibbonBridge
 
     internal static unsafe InsertPrintStandardItemCommand GetInsertPrintStandardItemCommand(InsertPrintStandardItemHandleSlot* b)
     {
-        InsertPrintStandardItemCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (InsertPrintStandardItemCommand)gCHandle.Target;
-        return result;
+        return (InsertPrintStandardItemCommand)gCHandle.Target;
     }
 
     internal static unsafe AddSampleButtonHandleSlot* StoreAddSampleButtonCommand(AddSampleButtonHandleSlot* b, AddSampleButtonCommand t)
@@ -194,11 +182,9 @@ internal partial class RibbonBridge
 
     internal static unsafe AddSampleButtonCommand GetAddSampleButtonCommand(AddSampleButtonHandleSlot* b)
     {
-        AddSampleButtonCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (AddSampleButtonCommand)gCHandle.Target;
-        return result;
+        return (AddSampleButtonCommand)gCHandle.Target;
     }
 
     internal static unsafe RemoveSampleButtonHandleSlot* StoreRemoveSampleButtonCommand(RemoveSampleButtonHandleSlot* b, RemoveSampleButtonCommand t)
@@ -219,11 +205,9 @@ internal partial class RibbonBridge
 
     internal static unsafe RemoveSampleButtonCommand GetRemoveSampleButtonCommand(RemoveSampleButtonHandleSlot* b)
     {
-        RemoveSampleButtonCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (RemoveSampleButtonCommand)gCHandle.Target;
-        return result;
+        return (RemoveSampleButtonCommand)gCHandle.Target;
     }
 
     internal static unsafe EnableSampleButtonHandleSlot* StoreEnableSampleButtonCommand(EnableSampleButtonHandleSlot* b, EnableSampleButtonCommand t)
@@ -244,11 +228,9 @@ internal partial class RibbonBridge
 
     internal static unsafe EnableSampleButtonCommand GetEnableSampleButtonCommand(EnableSampleButtonHandleSlot* b)
     {
-        EnableSampleButtonCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (EnableSampleButtonCommand)gCHandle.Target;
-        return result;
+        return (EnableSampleButtonCommand)gCHandle.Target;
     }
 
     internal static unsafe DisableSampleButtonHandleSlot* StoreDisableSampleButtonCommand(DisableSampleButtonHandleSlot* b, DisableSampleButtonCommand t)
@@ -269,11 +251,9 @@ internal partial class RibbonBridge
 
     internal static unsafe DisableSampleButtonCommand GetDisableSampleButtonCommand(DisableSampleButtonHandleSlot* b)
     {
-        DisableSampleButtonCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (DisableSampleButtonCommand)gCHandle.Target;
-        return result;
+        return (DisableSampleButtonCommand)gCHandle.Target;
     }
 
     internal static unsafe ShowSampleButtonHandleSlot* StoreShowSampleButtonCommand(ShowSampleButtonHandleSlot* b, ShowSampleButtonCommand t)
@@ -294,11 +274,9 @@ internal partial class RibbonBridge
 
     internal static unsafe ShowSampleButtonCommand GetShowSampleButtonCommand(ShowSampleButtonHandleSlot* b)
     {
-        ShowSampleButtonCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (ShowSampleButtonCommand)gCHandle.Target;
-        return result;
+        return (ShowSampleButtonCommand)gCHandle.Target;
     }
 
     internal static unsafe HideSampleButtonHandleSlot* StoreHideSampleButtonCommand(HideSampleButtonHandleSlot* b, HideSampleButtonCommand t)
@@ -319,11 +297,9 @@ internal partial class RibbonBridge
 
     internal static unsafe HideSampleButtonCommand GetHideSampleButtonCommand(HideSampleButtonHandleSlot* b)
     {
-        HideSampleButtonCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (HideSampleButtonCommand)gCHandle.Target;
-        return result;
+        return (HideSampleButtonCommand)gCHandle.Target;
     }
 
     internal static unsafe ShowItemHandleSlot* StoreShowItemCommand(ShowItemHandleSlot* b, ShowItemCommand t)
@@ -344,11 +320,9 @@ internal partial class RibbonBridge
 
     internal static unsafe ShowItemCommand GetShowItemCommand(ShowItemHandleSlot* b)
     {
-        ShowItemCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (ShowItemCommand)gCHandle.Target;
-        return result;
+        return (ShowItemCommand)gCHandle.Target;
     }
 
     internal static unsafe HideItemHandleSlot* StoreHideItemCommand(HideItemHandleSlot* b, HideItemCommand t)
@@ -369,11 +343,9 @@ internal partial class RibbonBridge
 
     internal static unsafe HideItemCommand GetHideItemCommand(HideItemHandleSlot* b)
     {
-        HideItemCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (HideItemCommand)gCHandle.Target;
-        return result;
+        return (HideItemCommand)gCHandle.Target;
     }
 
     internal static unsafe EnableItemHandleSlot* StoreEnableItemCommand(EnableItemHandleSlot* b, EnableItemCommand t)
@@ -394,11 +366,9 @@ internal partial class RibbonBridge
 
     internal static unsafe EnableItemCommand GetEnableItemCommand(EnableItemHandleSlot* b)
     {
-        EnableItemCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (EnableItemCommand)gCHandle.Target;
-        return result;
+        return (EnableItemCommand)gCHandle.Target;
     }
 
     internal static unsafe DisableItemHandleSlot* StoreDisableItemCommand(DisableItemHandleSlot* b, DisableItemCommand t)
@@ -419,11 +389,9 @@ internal partial class RibbonBridge
 
     internal static unsafe DisableItemCommand GetDisableItemCommand(DisableItemHandleSlot* b)
     {
-        DisableItemCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (DisableItemCommand)gCHandle.Target;
-        return result;
+        return (DisableItemCommand)gCHandle.Target;
     }
 
     internal static unsafe AddItemHandleSlot* StoreAddItemCommand(AddItemHandleSlot* b, AddItemCommand t)
@@ -444,11 +412,9 @@ internal partial class RibbonBridge
 
     internal static unsafe AddItemCommand GetAddItemCommand(AddItemHandleSlot* b)
     {
-        AddItemCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (AddItemCommand)gCHandle.Target;
-        return result;
+        return (AddItemCommand)gCHandle.Target;
     }
 
     internal static unsafe RemoveItemHandleSlot* StoreRemoveItemCommand(RemoveItemHandleSlot* b, RemoveItemCommand t)
@@ -469,11 +435,9 @@ internal partial class RibbonBridge
 
     internal static unsafe RemoveItemCommand GetRemoveItemCommand(RemoveItemHandleSlot* b)
     {
-        RemoveItemCommand result;
         IntPtr o = new IntPtr(*(int*)b);
         GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)o;
-        result = (RemoveItemCommand)gCHandle.Target;
-        return result;
+        return (RemoveItemCommand)gCHandle.Target;
     }
 
     internal static unsafe CRuntimeClass* GetRuntimeClass()
@@ -698,7 +662,6 @@ internal partial class RibbonBridge
 
     internal static unsafe int HandleRibbonMessage(CRibbonControlBar* b, uint uMsg, uint wParam, int lParam, int* pResult)
     {
-        int result;
         // Message 10 is WM_ENABLE. It arrives when the host window is disabled or re-enabled, for
         // example while a modal dialog is open. The ribbon is a managed element, so its enabled
         // state has to be mirrored by hand here.
@@ -729,8 +692,7 @@ internal partial class RibbonBridge
         }
         // The base handler runs for every message, including message 10, so native enable handling
         // still happens after the ribbon is updated.
-        result = SendWindowMessage((NativeWindow*)b, uMsg, wParam, lParam, pResult);
-        return result;
+        return SendWindowMessage((NativeWindow*)b, uMsg, wParam, lParam, pResult);
     }
 
     internal static unsafe void InvokeWindowPosBase(CWnd* b, tagWINDOWPOS* lpwndpos)

@@ -165,35 +165,29 @@ gcHandle.Free();
 [System.Diagnostics.DebuggerStepThrough]
 internal static unsafe InfoToolbarHandle* SetInfoToolbarTarget(InfoToolbarHandle* handle, Autodesk.Internal.InfoCenter.InfoToolbar t)
 {
-InfoToolbarHandle* result;
 // Retargets the existing handle in place. The native slot keeps the same value, and the new
 // InfoToolbar stays reachable until FreeInfoToolbarHandle is called.
 IntPtr pointer = new IntPtr(*(int*)(handle));
 GCHandle gcHandle = (GCHandle)(pointer);
 gcHandle.Target = t;
-result = handle;
-return result;
+return handle;
 }
 
 internal static unsafe Autodesk.Internal.InfoCenter.InfoToolbar ReadInfoToolbar(InfoToolbarHandle* handle)
 {
-Autodesk.Internal.InfoCenter.InfoToolbar toolbar;
 // The handle must have been allocated by AllocInfoToolbarHandle. The result is null if no target
 // has been set yet.
 IntPtr pointer = new IntPtr(*(int*)(handle));
 GCHandle gcHandle = (GCHandle)(pointer);
-toolbar = (Autodesk.Internal.InfoCenter.InfoToolbar)(gcHandle.Target);
-return toolbar;
+return (Autodesk.Internal.InfoCenter.InfoToolbar)(gcHandle.Target);
 }
 
 internal static unsafe Autodesk.Internal.InfoCenter.InfoToolbar ReadInfoToolbarTarget(InfoToolbarHandle* handle)
 {
-Autodesk.Internal.InfoCenter.InfoToolbar toolbar;
 // Does the same as ReadInfoToolbar: both read the current target of the same handle.
 IntPtr pointer = new IntPtr(*(int*)(handle));
 GCHandle gcHandle = (GCHandle)(pointer);
-toolbar = (Autodesk.Internal.InfoCenter.InfoToolbar)(gcHandle.Target);
-return toolbar;
+return (Autodesk.Internal.InfoCenter.InfoToolbar)(gcHandle.Target);
 }
 
 [System.Diagnostics.DebuggerStepThrough]
@@ -220,33 +214,27 @@ gcHandle.Free();
 [System.Diagnostics.DebuggerStepThrough]
 internal static unsafe PaletteMgrHandle* SetPaletteMgrTarget(PaletteMgrHandle* handle, Autodesk.Internal.InfoCenter.PaletteMgr t)
 {
-PaletteMgrHandle* result;
 // Replaces the target of the existing handle. The slot value does not change.
 IntPtr pointer = new IntPtr(*(int*)(handle));
 GCHandle gcHandle = (GCHandle)(pointer);
 gcHandle.Target = t;
-result = handle;
-return result;
+return handle;
 }
 
 internal static unsafe Autodesk.Internal.InfoCenter.PaletteMgr ReadPaletteMgr(PaletteMgrHandle* handle)
 {
-Autodesk.Internal.InfoCenter.PaletteMgr paletteManager;
 // Returns null while no PaletteMgr has been assigned through SetPaletteMgrTarget.
 IntPtr pointer = new IntPtr(*(int*)(handle));
 GCHandle gcHandle = (GCHandle)(pointer);
-paletteManager = (Autodesk.Internal.InfoCenter.PaletteMgr)(gcHandle.Target);
-return paletteManager;
+return (Autodesk.Internal.InfoCenter.PaletteMgr)(gcHandle.Target);
 }
 
 internal static unsafe Autodesk.Internal.InfoCenter.PaletteMgr ReadPaletteMgrTarget(PaletteMgrHandle* handle)
 {
-Autodesk.Internal.InfoCenter.PaletteMgr paletteManager;
 // Does the same as ReadPaletteMgr.
 IntPtr pointer = new IntPtr(*(int*)(handle));
 GCHandle gcHandle = (GCHandle)(pointer);
-paletteManager = (Autodesk.Internal.InfoCenter.PaletteMgr)(gcHandle.Target);
-return paletteManager;
+return (Autodesk.Internal.InfoCenter.PaletteMgr)(gcHandle.Target);
 }
 
 internal static unsafe IOPxUtil* GetArrayUtilPointer(IOPxUtil* util)
@@ -663,30 +651,24 @@ HideQatTooltips((CQuickAccessToolBarImp*)*(int*)(toolBar));
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool HasQuickAccessButton(CQuickAccessToolBar* toolBar, char* buttonId)
 {
-bool result;
 // buttonId must be a zero-terminated UTF-16 string. PtrToStringUni copies it into a managed string
 // before the lookup.
 IntPtr idPointer = new IntPtr((void*)buttonId);
-result = (HasQatItem((CQuickAccessToolBarImp*)*(int*)(toolBar),Marshal.PtrToStringUni(idPointer)));
-return result;
+return (HasQatItem((CQuickAccessToolBarImp*)*(int*)(toolBar),Marshal.PtrToStringUni(idPointer)));
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool IsQuickAccessItemVisible(CQuickAccessToolBar* toolBar, char* buttonId)
 {
-bool result;
 IntPtr idPointer = new IntPtr((void*)buttonId);
-result = (IsQatItemVisible((CQuickAccessToolBarImp*)*(int*)(toolBar),Marshal.PtrToStringUni(idPointer)));
-return result;
+return (IsQatItemVisible((CQuickAccessToolBarImp*)*(int*)(toolBar),Marshal.PtrToStringUni(idPointer)));
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool IsQuickAccessItemEnabled(CQuickAccessToolBar* toolBar, char* buttonId)
 {
-bool result;
 IntPtr idPointer = new IntPtr((void*)buttonId);
-result = (IsQatItemEnabled((CQuickAccessToolBarImp*)*(int*)(toolBar),Marshal.PtrToStringUni(idPointer)));
-return result;
+return (IsQatItemEnabled((CQuickAccessToolBarImp*)*(int*)(toolBar),Marshal.PtrToStringUni(idPointer)));
 }
 
 internal static unsafe void SetQuickAccessParentWindow(CQuickAccessToolBar* toolBar, WindowHandle* hParent)

@@ -265,9 +265,7 @@ partial class RibbonBridge
 
     internal static unsafe Autodesk.Windows.RibbonItem FindStandardQatCommand(CQuickAccessToolBarImp* b, Autodesk.Windows.ToolBars.QuickAccessStandardCommands commandId)
     {
-        Autodesk.Windows.RibbonItem ribbonItem;
-        ribbonItem = Autodesk.Windows.ComponentManager.QuickAccessToolBar.FindStandardCommand(commandId);
-        return ribbonItem;
+        return Autodesk.Windows.ComponentManager.QuickAccessToolBar.FindStandardCommand(commandId);
     }
 
     /// <summary>
@@ -364,9 +362,7 @@ partial class RibbonBridge
 
     internal static unsafe CRuntimeClass* GetDialogRuntimeClassForQat()
     {
-        CRuntimeClass* cRuntimeClassPtr;
-        cRuntimeClassPtr = GetDialogRuntimeClass();
-        return cRuntimeClassPtr;
+        return GetDialogRuntimeClass();
     }
 
     internal static unsafe void DoDataExchange(CQATDefaultCommandsDialog* b, CDataExchange* pDX)
@@ -410,9 +406,7 @@ partial class RibbonBridge
 
     internal static unsafe AFX_MSGMAP* GetDialogMessageMap(CQATDefaultCommandsDialog* b)
     {
-        AFX_MSGMAP* aFXMSGMAPPtr;
-        aFXMSGMAPPtr = GetQatDialogThisMessageMap();
-        return aFXMSGMAPPtr;
+        return GetQatDialogThisMessageMap();
     }
 
     /// <summary>

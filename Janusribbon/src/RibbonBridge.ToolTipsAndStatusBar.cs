@@ -129,26 +129,22 @@ internal partial class RibbonBridge
     [DebuggerStepThroughAttribute]
     internal static unsafe NativeBlock* AssignToolTipHandle(NativeBlock* root, Autodesk.Internal.Windows.ToolTip t)
     {
-        NativeBlock* result;
         // Only replaces the handle's target. The handle and its slot stay the same, so GetToolTip
         // sees the new tooltip at once.
         System.IntPtr handle = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle gch = (System.Runtime.InteropServices.GCHandle)handle;
         gch.Target = t;
-        result = root;
-        return (result);
+        return root;
     }
 
     internal static unsafe Autodesk.Internal.Windows.ToolTip GetToolTip(NativeBlock* root)
     {
-        Autodesk.Internal.Windows.ToolTip toolTip;
         System.IntPtr handle = new System.IntPtr(*(int*)root);
         System.Runtime.InteropServices.GCHandle gch = (System.Runtime.InteropServices.GCHandle)handle;
         // The cast fails if the target was set to some other type. A handle that was allocated but
         // never assigned yields null, and callers such as ShowToolTip would then fail on first
         // use.
-        toolTip = (Autodesk.Internal.Windows.ToolTip)gch.Target;
-        return toolTip;
+        return (Autodesk.Internal.Windows.ToolTip)gch.Target;
     }
 
     internal static unsafe CApplicationStatusBar.StatusBarMode GetStatusBarModeImpl(CApplicationStatusBarImp* impl)
@@ -814,9 +810,7 @@ internal partial class RibbonBridge
         // The status bar visual is attached as the HwndSource root before the handle is returned,
         // so the window shows this bar.
         Autodesk.Windows.ToolBars.StatusBarTraySource.ApplyRootVisual(GetHwndSource((DocumentStatusBarImpHandle*)impl), GetObjectHandleTarget((ObjectHandle*)((byte*)impl + 4)));
-        WindowHandle* windowHandle;
         System.IntPtr handle = ReadHwndSource((DocumentStatusBarImpHandle*)impl).Handle;
-        windowHandle = (WindowHandle*)handle.ToPointer();
-        return (windowHandle);
+        return (WindowHandle*)handle.ToPointer();
     }
 }
