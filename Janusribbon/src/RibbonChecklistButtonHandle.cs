@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Four-byte handle slot for checklist buttons; copying and clearing go through native calls.
+/// Four-byte handle slot for checklist buttons; copying and freeing go through RibbonBridge.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 internal struct RibbonChecklistButtonHandle

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Four-byte handle slot for menu buttons; copying and freeing go through native calls.
+/// Four-byte handle slot for menu buttons; copying and freeing go through RibbonBridge.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 internal struct RibbonMenuButtonHandle
